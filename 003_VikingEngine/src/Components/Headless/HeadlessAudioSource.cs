@@ -1,0 +1,63 @@
+using System;
+
+namespace VikingEngine.Components.Headless
+{
+	/// <summary>
+	/// Silent audio source. Every call is ignored.
+	/// </summary>
+	public class HeadlessAudioSource : AudioSource
+	{
+		public override void AddAudioClip(string name, AudioClip audioClip)
+		{
+			
+		}
+
+		public override void Clear()
+		{
+			
+		}
+
+		public override void Pause()
+		{
+			
+		}
+
+		public override void Pause(Int32 id)
+		{
+			
+		}
+
+		public override Int32 Play(string name)
+		{
+			
+			// Always returns id 0 because nothing is actually playing.
+			return 0;
+		}
+
+		public override Int32 Play(AudioClip audioClip)
+		{
+			
+			return 0;
+		}
+
+		public override void Resume()
+		{
+			
+		}
+
+		public override void Resume(Int32 id)
+		{
+			
+		}
+
+		public override void Stop()
+		{
+			
+		}
+
+		public override void Stop(Int32 id)
+		{
+			
+		}
+	}
+}

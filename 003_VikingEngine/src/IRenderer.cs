@@ -1,0 +1,10 @@
+namespace VikingEngine
+{
+	/// <summary>
+	/// Anything that draws itself through the EngineProvider.
+	/// </summary>
+	public interface IRenderer
+	{
+		void Draw(EngineProvider provider);
+	}
+}

@@ -1,0 +1,12 @@
+namespace VikingEngine
+{
+	/// <summary>
+	/// Mouse buttons that can be queried through Engine.Input.
+	/// </summary>
+	public enum MouseKeys
+	{
+		LeftButton,
+		MiddleButton,
+		RightButton
+	}
+}
