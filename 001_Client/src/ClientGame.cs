@@ -12,7 +12,7 @@ using VikingEngine.MonoGame;
 using VikingEngine.Network.Components;
 using VikingEngine.Network.Manager;
 using VikingEngine.UI;
-using static JsonHelper;
+using JsonHelper;
 
 namespace Client
 {
@@ -90,7 +90,7 @@ namespace Client
 				string[] split = args.Split(' ');
 				if (split.Length < 2)
 				{
-					chatHandler.AddMessage("Wrong usage: /pm username message...", MessageType.Private);
+					chatHandler.AddMessage("Wrong usage: /pm username message...", MessageType.PM);
 					return;
 				}
 
@@ -130,14 +130,14 @@ namespace Client
 			// /login can be used again.
 			if (Net != null)
 			{
-				chat.AddMessage("You're already logged in!", MessageType.Private);
+				chat.AddMessage("You're already logged in!", MessageType.PM);
 				return;
 			}
 
 			var split = args.Split(' ');
 			if (split.Length < 2)
 			{
-				chat.AddMessage("Correct usage is: /login [username] [password]", MessageType.Private);
+				chat.AddMessage("Correct usage is: /login [username] [password]", MessageType.PM);
 				return;
 			}
 
@@ -156,12 +156,12 @@ namespace Client
 			// requires a restart.
 			if (connected)
 			{
-				chat.AddMessage("You can't connect again. Please restart the game.", MessageType.Private);
+				chat.AddMessage("You can't connect again. Please restart the game.", MessageType.PM);
 				return;
 			}
 			if (username == null || secret == null)
 			{
-				chat.AddMessage("Please login using /login [username] [password]", MessageType.Private);
+				chat.AddMessage("Please login using /login [username] [password]", MessageType.PM);
 				return;
 			}
 
@@ -170,7 +170,7 @@ namespace Client
 			string[] split = args.Split(':');
 			if (split.Length < 2)
 			{
-				chat.AddMessage("Correct usage is: /connect [host name]:[port]", MessageType.Private);
+				chat.AddMessage("Correct usage is: /connect [host name]:[port]", MessageType.PM);
 				return;
 			}
 
@@ -243,8 +243,8 @@ namespace Client
 		void WriteExitReason(string reason)
 		{
 			chatHandler.Clear();
-			chatHandler.AddMessage("You have been disconnected from the server", MessageType.Private);
-			chatHandler.AddMessage(reason, MessageType.Private);
+			chatHandler.AddMessage("You have been disconnected from the server", MessageType.PM);
+			chatHandler.AddMessage(reason, MessageType.PM);
 		}
 
 		void ExitReason(JObject json, IPEndPoint endpoint, Guid otherId)

@@ -30,7 +30,7 @@ namespace GameShared
         /// Returns the SHA-512 of the UTF-8 bytes as 128 lowercase hex characters without
         /// separators.
         /// </summary>
-        public static string CalculateSHA512(string input)
+        public static string CalculateSHA512(this string input)
         {
             using (SHA512 hash = new SHA512Managed())
             {

@@ -18,6 +18,9 @@ namespace GameShared
         System,
         Error,
         Success,
-        Gameplay
+        Gameplay,
+        Party,
+        Clan,
+        Global
     }
 }

@@ -45,17 +45,17 @@ namespace GameShared
             this.npc = npc;
 
             ImageName = "white";
-            Anchor = UIAnchor.TopRight;
+            Anchor = UIAnchor.Top_Right;
             // Ten units larger than the black background in each direction, so the white image
             // shows as a frame around it.
             CanvasSize = new Vector2(410, 310);
             LocalAnchorPosition = new Vector2(350, 0);
-            Layer = UILayer.Foreground;
+            Layer = UILayer.E;
 
             backgroundUI = new UIImage()
             {
                 ImageName = "white",
-                Anchor = UIAnchor.TopRight,
+                Anchor = UIAnchor.Top_Right,
                 CanvasSize = new Vector2(400, 300),
                 Color = VikingEngine.Color.Black
             };
@@ -65,7 +65,7 @@ namespace GameShared
             {
                 Text = npc.Item.name,
                 Color = GameColors.White,
-                Anchor = UIAnchor.TopCenter,
+                Anchor = UIAnchor.Top_Center,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 16,
                 LocalAnchorPosition = new Vector2(0, 15),
@@ -76,7 +76,7 @@ namespace GameShared
             {
                 Text = npc.Item is ArmorContent ? "Armor" : "Weapon",
                 Color = GameColors.White,
-                Anchor = UIAnchor.TopCenter,
+                Anchor = UIAnchor.Top_Center,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 12,
                 LocalAnchorPosition = new Vector2(0, 40),
@@ -86,7 +86,7 @@ namespace GameShared
             iconUI = new UIImage()
             {
                 ImageName = npc.Item.sprite,
-                Anchor = UIAnchor.CenterLeft,
+                Anchor = UIAnchor.Center_Left,
                 LocalAnchorPosition = new Vector2(25, 0),
                 Color = npc.Item.color,
                 CanvasSize = new Vector2(75, 75),
@@ -97,7 +97,7 @@ namespace GameShared
             {
                 Text = npc.Item.Price.Pretty() + "g",
                 Color = GameColors.White,
-                Anchor = UIAnchor.BottomRight,
+                Anchor = UIAnchor.Bottom_Right,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 12,
                 LocalAnchorPosition = new Vector2(20, -15),
@@ -108,7 +108,7 @@ namespace GameShared
             {
                 ImageName = "white",
                 Color = new VikingEngine.Color(20, 20, 20),
-                Anchor = UIAnchor.BottomCenter,
+                Anchor = UIAnchor.Bottom_Center,
                 CanvasSize = new Vector2(200, 40),
                 LocalAnchorPosition = new Vector2(-10, -10)
             };
@@ -129,7 +129,7 @@ namespace GameShared
             statsUI = new UIText()
             {
                 Color = GameColors.White,
-                Anchor = UIAnchor.CenterRight,
+                Anchor = UIAnchor.Center_Right,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 12,
                 LocalAnchorPosition = new Vector2(-50, 0),
@@ -185,7 +185,7 @@ namespace GameShared
                 {
                     Text = equippedItem.Price.Pretty() + "g",
                     Color = GameColors.White,
-                    Anchor = UIAnchor.BottomRight,
+                    Anchor = UIAnchor.Bottom_Right,
                     FontName = "fonts/Jamma 8x8",
                     FontSize = 12,
                     LocalAnchorPosition = new Vector2(20, -60),
@@ -196,7 +196,7 @@ namespace GameShared
                 {
                     ImageName = "white",
                     Color = new VikingEngine.Color(20, 20, 20),
-                    Anchor = UIAnchor.BottomCenter,
+                    Anchor = UIAnchor.Bottom_Center,
                     CanvasSize = new Vector2(200, 40),
                     LocalAnchorPosition = new Vector2(-10, -60)
                 };

@@ -39,7 +39,7 @@ namespace Client.Components
 
         private void Client_OnPrivateMessageReceive(string sender, string message)
         {
-            chatHandler.AddMessage($"[{sender}]: {message}", MessageType.Private);
+            chatHandler.AddMessage($"[{sender}]: {message}", MessageType.PM);
         }
 
         public void ParseAndSendMessage(string m)
@@ -73,20 +73,20 @@ namespace Client.Components
         {
             switch (response)
             {
-                case MessageResponse.UserNotFound:
+                case MessageResponse.RecipientNotFound:
                     chatHandler.AddMessage($"Recipient '{receiver}' not found.", MessageType.System);
                     break;
-                case MessageResponse.CantMailSelf:
+                case MessageResponse.CantSendToSelf:
                     chatHandler.AddMessage($"Can't send pm to yourself.", MessageType.System);
                     break;
-                case MessageResponse.ServerError:
+                case MessageResponse.BackendFailure:
                     chatHandler.AddMessage($"Something went wrong when trying to send. We're sowwy. :(", MessageType.System);
                     break;
-                case MessageResponse.MessagedOffline:
+                case MessageResponse.RecipientOffline:
                     chatHandler.AddMessage($"Recipient '{receiver}' isn't online and won't receive your message.", MessageType.System);
                     break;
-                case MessageResponse.OK:
-                    chatHandler.AddMessage($"To [{receiver}]: {message}", MessageType.Private);
+                case MessageResponse.Succeeded:
+                    chatHandler.AddMessage($"To [{receiver}]: {message}", MessageType.PM);
                     break;
             }
         }
@@ -99,7 +99,7 @@ namespace Client.Components
         {
             switch (response)
             {
-                case MessageResponse.OK:
+                case MessageResponse.Succeeded:
                     break;
                 default:
                     chatHandler.AddMessage($"Something went wrong when trying to send. We're sowwy. :(", MessageType.System);

@@ -69,7 +69,7 @@ namespace Client.Components
             Color color = GameColors.White;
             switch (type)
             {
-                case MessageType.Private:
+                case MessageType.PM:
                     color = GameColors.Blue;
                     break;
                 case MessageType.World:

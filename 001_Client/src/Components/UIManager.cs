@@ -29,12 +29,12 @@ namespace Client.Components
             // coroutines run.
             backgroundImage = new UIImage
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 CanvasSize = new Vector2(400, 300),
                 LocalAnchorPosition = Vector2.Zero,
                 ImageName = "white",
                 Color = new Color((byte)0, (byte)0, (byte)0, (byte)150),
-                Layer = UIBase.UILayer.Debug,
+                Layer = UIBase.UILayer.H,
             };
             MyScene.AddUIElement(backgroundImage);
 
@@ -49,11 +49,11 @@ namespace Client.Components
         {
             var btn = new UIButton()
             {
-                Anchor = UIBase.UIAnchor.BottomRight,
+                Anchor = UIBase.UIAnchor.Bottom_Right,
                 Color = new Color((byte)50, (byte)50, (byte)50),
                 ImageName = "white",
                 LocalAnchorPosition = new Vector2(-20, -20),
-                Layer = UIBase.UILayer.Debug,
+                Layer = UIBase.UILayer.H,
             };
             btn.Text.Text = "Logout";
             btn.Text.FontName = "fonts/Jamma 8x8";
@@ -78,7 +78,7 @@ namespace Client.Components
 
             UIText pingText = new UIText
             {
-                Anchor = UIBase.UIAnchor.TopRight,
+                Anchor = UIBase.UIAnchor.Top_Right,
                 Color = GameColors.White,
                 FontSize = 25,
                 FontName = "fonts/Jamma 8x8",
@@ -107,7 +107,7 @@ namespace Client.Components
 
             UIText goldText = new UIText
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 Color = GameColors.White,
                 FontSize = 18,
                 FontName = "fonts/Jamma 8x8",
@@ -116,7 +116,7 @@ namespace Client.Components
             };
             UIText goldDeltaText = new UIText
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 Color = GameColors.Yellow,
                 FontSize = 14,
                 FontName = "fonts/Jamma 8x8",
@@ -184,7 +184,7 @@ namespace Client.Components
 
             UIImage weaponIcon = new UIImage
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 CanvasSize = new Vector2(100, 100),
                 LocalAnchorPosition = new Vector2(10, 10),
             };
@@ -192,7 +192,7 @@ namespace Client.Components
 
             UIImage armorIcon = new UIImage
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 CanvasSize = new Vector2(100, 100),
                 LocalAnchorPosition = new Vector2(10, 10)+new Vector2(0,100)+new Vector2(0,10),
             };
@@ -200,9 +200,9 @@ namespace Client.Components
 
             UIText weaponStats = new UIText
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 LocalAnchorPosition = new Vector2(110, 10),
-                Align = UIText.TextAlign.TopLeft,
+                Align = UIText.TextAlign.Left,
                 Color = GameColors.White,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 12,
@@ -212,9 +212,9 @@ namespace Client.Components
 
             UIText armorStats = new UIText
             {
-                Anchor = UIBase.UIAnchor.TopLeft,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 LocalAnchorPosition = new Vector2(110, 130),
-                Align = UIText.TextAlign.TopLeft,
+                Align = UIText.TextAlign.Left,
                 Color = GameColors.White,
                 FontName = "fonts/Jamma 8x8",
                 FontSize = 12,

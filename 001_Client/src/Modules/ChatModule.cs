@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using VikingEngine.Network.Components;
 using VikingEngine.Network.Manager;
-using static JsonHelper;
+using JsonHelper;
 
 namespace Client.Modules
 {

@@ -101,12 +101,12 @@ namespace Client.UI
 		}
 
 		public ChatWindowUI()  : base() {
-			Anchor = UIAnchor.BottomLeft;
+			Anchor = UIAnchor.Bottom_Left;
 			ImageName = "white";
 			Color = BackgroundColor;
 			CanvasSize = new Vector2(650, 450);
 			LocalAnchorPosition = Vector2.Zero;
-			Layer = UILayer.Default;
+			Layer = UILayer.A;
 
 			CreateInputField();
 			CreateChatlog();
@@ -115,7 +115,7 @@ namespace Client.UI
 		public void CreateInputField() {
 			inputFieldBackground = new UIImage();
 			AddChild(inputFieldBackground);
-			inputFieldBackground.Anchor = UIAnchor.BottomCenter;
+			inputFieldBackground.Anchor = UIAnchor.Bottom_Center;
 			inputFieldBackground.ImageName = "white";
 			inputFieldBackground.Color = TextFieldColor;
 			inputFieldBackground.CanvasSize = new Vector2(width, textInputHeight);
@@ -124,7 +124,7 @@ namespace Client.UI
 			inputField = new UIText();
 			inputFieldBackground.AddChild(inputField);
 			inputField.FontName = fontName;
-			inputField.Anchor = UIAnchor.CenterLeft;
+			inputField.Anchor = UIAnchor.Center_Left;
 			inputField.LocalAnchorPosition = new Vector2(textPadding, 0);
 			inputField.FontSize = fontSize;
 			inputField.Color = GameShared.GameColors.White;
@@ -134,14 +134,14 @@ namespace Client.UI
 			chatLogBackground = new UIImage();
 			AddChild(chatLogBackground);
 			chatLogBackground.ImageName = "white";
-			chatLogBackground.Anchor = UIAnchor.TopCenter;
+			chatLogBackground.Anchor = UIAnchor.Top_Center;
 			chatLogBackground.Color = BackgroundColor;
 			chatLogBackground.CanvasSize = new Vector2(width, height - textInputHeight);
 			chatLogBackground.LocalAnchorPosition = Vector2.Zero;
 
 			chatLog = new UIText();
 			chatLogBackground.AddChild(chatLog);
-			chatLog.Anchor = UIAnchor.BottomLeft;
+			chatLog.Anchor = UIAnchor.Bottom_Left;
 			chatLog.LocalAnchorPosition = new Vector2(textPadding, -20);
 			chatLog.FontSize = fontSize;
 			chatLog.FontName = fontName;
@@ -151,7 +151,7 @@ namespace Client.UI
 			chatLog.Align = UIText.TextAlign.Left;
 			chatLog.MaxLines = MAX_MESSAGES;
 			chatLog.LineSpacing = textLineHeight;
-			chatLog.MaxLineMode = UIText.MaxLineModes.KeepLast;
+			chatLog.MaxLineMode = UIText.MaxLineModes.Bottom;
 		}
 	}
 }

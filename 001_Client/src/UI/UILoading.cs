@@ -12,9 +12,9 @@ namespace Client.UI
 		{
 			Color = Color.Black;
 			ImageName = "white";
-			Anchor = UIAnchor.TopLeft;
+			Anchor = UIAnchor.Top_Left;
 			CanvasSize = UISettings.CanvasResolution;
-			Layer = UILayer.Title;
+			Layer = UILayer.I;
 
 			text = new UIText
 			{

@@ -7,7 +7,7 @@ using VikingEngine;
 using VikingEngine.Network;
 using VikingEngine.Network.Components;
 using VikingEngine.Network.Manager;
-using Json = VikingEngine.Network.JsonHelper.Json;
+using Json = JsonHelper.Json;
 
 namespace GameShared.Components
 {
@@ -220,7 +220,7 @@ namespace GameShared.Components
                     SetNewTargetPosition(new Vector2(target_position_x, target_position_y), new Vector2(position_x, position_y));
                     break;
                 // Other people
-                case ConnectionContext.Other:
+                case ConnectionContext.Remote:
                     SetNewTargetPosition(new Vector2(target_position_x, target_position_y), new Vector2(position_x, position_y));
                     break;
             }

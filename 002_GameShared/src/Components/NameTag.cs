@@ -5,7 +5,7 @@ using VikingEngine.Network.Components;
 using VikingEngine.Network.Manager;
 using VikingEngine.UI;
 using VikingEngine.UI.Elements;
-using Json = VikingEngine.Network.JsonHelper.Json;
+using Json = JsonHelper.Json;
 
 namespace GameShared.Components
 {
@@ -71,7 +71,7 @@ namespace GameShared.Components
         {
             uiText = new UIText()
             {
-                Anchor = UIBase.UIAnchor.CenterMiddle,
+                Anchor = UIBase.UIAnchor.Center,
                 Color = color,
                 FontSize = 10,
                 FontName = "fonts/Jamma 8x8",
@@ -82,7 +82,7 @@ namespace GameShared.Components
 
             uiIcon = new UIImage()
             {
-                Anchor = UIBase.UIAnchor.TopMiddle,
+                Anchor = UIBase.UIAnchor.Top_Center,
                 Color = IconColor,
                 CanvasSize = new Vector2(35, 35),
                 LocalAnchorPosition = Vector2.Up * 45,

@@ -3,7 +3,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using VikingEngine;
 using VikingEngine.Network.Components;
-using Json = VikingEngine.Network.JsonHelper.Json;
+using Json = JsonHelper.Json;
 
 namespace GameShared.Components
 {
@@ -67,7 +67,7 @@ namespace GameShared.Components
                         position = SharedGame.SpawnPoint;
 
                     SetVelocity(velocity, position);
-                    Invoke("set_velocity", VikingEngine.Network.JsonHelper.Json.Make(
+                    Invoke("set_velocity", JsonHelper.Json.Make(
                         "velocity_x", desiredVelocity.X,
                         "velocity_y", desiredVelocity.Y,
                         "position_x", GameObject.Transform.Position.X,
@@ -79,7 +79,7 @@ namespace GameShared.Components
                         SetVelocity(velocity, position);
                     }
                     break;
-                case ConnectionContext.Other:
+                case ConnectionContext.Remote:
                     if ((position - GameObject.Transform.Position).MagnitudeSqr < 1)
                         position = GameObject.Transform.Position + velocity * lag;
                     SetVelocity(velocity, position);
@@ -101,7 +101,7 @@ namespace GameShared.Components
             if (velocity != Physics.Velocity.Normalized)
             {
                 SetVelocity(velocity * default_speed, GameObject.Transform.Position);
-                Invoke("set_velocity", VikingEngine.Network.JsonHelper.Json.Make(
+                Invoke("set_velocity", JsonHelper.Json.Make(
                     "velocity_x", desiredVelocity.X,
                     "velocity_y", desiredVelocity.Y,
                     "position_x", GameObject.Transform.Position.X,

@@ -98,7 +98,7 @@ namespace GameShared.Components
         protected override void LocalUpdate()
         {
             // Spam shots
-            if (Engine.Input.Mouse(MouseKeys.Left) && shootCooldown <= 0 && !UISettings.MouseOverUI)
+            if (Engine.Input.Mouse(MouseKeys.LeftButton) && shootCooldown <= 0 && !UISettings.MouseOverUI)
             {
                 var worldMousePos = Camera.ActiveCamera.ScreenPosToWorld(Engine.Input.MousePosition);
                 var direction = worldMousePos - GameObject.Transform.Position;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using VikingEngine;
+using VikingEngine.Components;
 using VikingEngine.Network.Components;
 
 namespace GameShared.Components

@@ -49,7 +49,7 @@ namespace GameShared.Components.Enemy
             var stats = obj.hitCollider.GameObject.GetComponent<PlayerStats>();
             // Only the player controlled by this client reports hits, so each hit is reported
             // once, by its victim.
-            if (stats != null && (stats.Context == ConnectionContext.Client))
+            if (stats != null && (stats.Context == ConnectionContext.Local))
             {
                 hasHit = true;
                 stats.LocalHit(this);

@@ -88,7 +88,7 @@ namespace VikingEngine.Network.Components
 			{
 				lock (rpcQueue)
 				{
-					rpcQueue.Enqueue(() => rpc[functionName].Invoke(json, invoker.Ping / 2f));
+					rpcQueue.Enqueue(() => rpc[functionName].Invoke(json, (float)(invoker.Ping / 2f)));
 				}
 			}
 		}
