@@ -2,7 +2,8 @@ namespace VikingEngine
 {
     /// <summary>
     /// Keyboard and mouse as the game reads them. FrameUpdate is called at the start of every
-    /// frame; KeyDown and KeyUp are true on the frame a key went down or up.
+    /// frame; KeyDown and KeyUp are true on the frame a key went down or up, while Mouse and
+    /// MouseDown are true as long as a button is held (UIBase clicks on every such frame).
     /// </summary>
     public abstract class AbstractInput
     {

@@ -29,6 +29,7 @@ namespace VikingEngine
         {
             Provider = provider;
             Input = provider.NewInput();
+            TotalSeconds = 0;
             I = new Engine();
         }
 

@@ -65,7 +65,8 @@ namespace VikingEngine.MonoGame
 
         public override bool Mouse(MouseKeys mouseKeys) => Button(mouse, mouseKeys) == ButtonState.Pressed;
         public override bool MouseAny() => Enum.GetValues<MouseKeys>().Any(Mouse);
-        public override bool MouseDown(MouseKeys mouseKeys) => Mouse(mouseKeys) && Button(lastMouse, mouseKeys) == ButtonState.Released;
-        public override bool MouseUp(MouseKeys mouseKeys) => !Mouse(mouseKeys) && Button(lastMouse, mouseKeys) == ButtonState.Pressed;
+        // A button is down, or up, for as long as it is held, or not; UIBase's clicks rely on it.
+        public override bool MouseDown(MouseKeys mouseKeys) => Mouse(mouseKeys);
+        public override bool MouseUp(MouseKeys mouseKeys) => !Mouse(mouseKeys);
     }
 }

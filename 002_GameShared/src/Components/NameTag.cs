@@ -71,7 +71,7 @@ namespace GameShared.Components
         {
             uiText = new UIText()
             {
-                Anchor = UIBase.UIAnchor.Center,
+                Anchor = UIBase.UIAnchor.Top_Left,
                 Color = color,
                 FontSize = 10,
                 FontName = "fonts/Jamma 8x8",

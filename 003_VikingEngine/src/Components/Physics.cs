@@ -49,7 +49,9 @@ namespace VikingEngine
             var others = GameObject.Scene.CollidersNear(start + delta / 2, new Vector2(System.Math.Abs(reach.X), System.Math.Abs(reach.Y)))
                 .Where(c => c.GameObject != GameObject && (tagMask.Count == 0 || c.GameObject.HasTag(tagMask.ToArray())))
                 .ToArray();
-            var blockers = collider.isSolid ? others.Where(c => c.isSolid).ToArray() : new Collider[0];
+            // A solid collider the object already overlaps does not block it, so objects that
+            // start inside each other (two players at the spawn point) can move apart.
+            var blockers = collider.isSolid ? others.Where(c => c.isSolid && !collider.Overlaps(c, start)).ToArray() : new Collider[0];
 
             Vector2 end = start + delta;
             var hits = blockers.Where(b => collider.Overlaps(b, end)).ToList();

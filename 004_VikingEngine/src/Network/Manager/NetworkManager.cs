@@ -109,7 +109,8 @@ namespace VikingEngine.Network.Manager
 
         protected void ConnectionLost(string reason, IPEndPoint endpoint, Guid otherId)
         {
-            OnConnectionLost?.Invoke(reason, endpoint, otherId);
+            // The listen and timeout threads lose connections too; handlers run on the game loop.
+            Engine.I.Dispatch(() => OnConnectionLost?.Invoke(reason, endpoint, otherId));
         }
         private void RpcFunc(JObject data, IPEndPoint endpoint, Guid sender)
         {

@@ -50,6 +50,8 @@ namespace VikingEngine.Network.Manager
 
         private void Send(string message)
         {
+            // Once the connection is cleaned up the socket is gone; sending would clean up again.
+            if (!listening) return;
             try {
                 byte[] bytes = Encoding.UTF8.GetBytes(message);
                 udpClient.Send(bytes, bytes.Length);
@@ -75,7 +77,7 @@ namespace VikingEngine.Network.Manager
                 }
                 catch (Exception ex)
                 {
-                    if (ex is ObjectDisposedException || ex is SocketException)
+                    if (listening && (ex is ObjectDisposedException || ex is SocketException))
                     {
                         CleanupDisconnectedClient("Exception occurred while receiving data: " + ex.Message, ServerId);
                     }
