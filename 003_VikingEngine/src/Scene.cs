@@ -208,12 +208,9 @@ namespace VikingEngine
         internal void DrawWorld(EngineProvider provider)
         {
             provider.ClearScreen(Camera.ActiveCamera?.backgroundColor ?? Color.Black);
-            foreach (var gameObject in GameObjects)
-            {
-                if (!gameObject.Active) continue;
-                foreach (var component in gameObject.AllComponents)
-                    if (component.Enabled && component is IRenderer renderer) renderer.Draw(provider);
-            }
+            var renderers = GameObjects.Where(g => g.Active).SelectMany(g => g.AllComponents).Where(c => c.Enabled && c is IRenderer);
+            // Lowest layer first, for providers that draw in call order.
+            foreach (var component in renderers.OrderBy(c => (c as SpriteRenderer)?.Layer ?? 0)) ((IRenderer)component).Draw(provider);
         }
 
         internal void DrawUI(EngineProvider provider)
