@@ -61,7 +61,8 @@ namespace Tests
         public override object LoadTexture(string name) => name == "" ? null : name;
         public override AudioListener NewAudioListener() => new AudioListener();
         public override AudioSource NewAudioSource() => new VikingEngine.Components.Headless.HeadlessAudioSource();
-        public override void Run() => Initialized();
+        private bool runOnStart = true;
+        public override void Run() { if (runOnStart) Initialized(); }
 
         public void Tick(int frames = 1, double seconds = 1 / 60.0)
         {
@@ -81,11 +82,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// Sets this provider on the engine, makes the game and starts it (its OnStart runs).
+        /// Sets this provider on the engine, makes the game and starts it (its OnStart runs
+        /// unless runOnStart is false: the client's opens a window).
         /// </summary>
-        public static TestProvider Start(Func<VikingGame> makeGame)
+        public static TestProvider Start(Func<VikingGame> makeGame, bool runOnStart = true)
         {
-            var provider = new TestProvider();
+            var provider = new TestProvider { runOnStart = runOnStart };
             Engine.SetEngineProvider(provider);
             Engine.LetTheFunBegin(makeGame());
             return provider;
