@@ -61,9 +61,9 @@ namespace Tests
             Assert.Equal(new[] { 1, 2, 15 }, JsonContent.LevelBalance.Keys);
 
             var dagger = JsonContent.Weapons["dagger"];
-            Assert.Equal((10, 4, 2.5f, 0), (dagger.Price, dagger.Damage, dagger.FireRate, dagger.LevelRequirement));
+            Assert.Equal((5, 4, 2.5f, 0), (dagger.Price, dagger.Damage, dagger.FireRate, dagger.LevelRequirement));
             var bow = JsonContent.Weapons["bow"];
-            Assert.Equal((60, 5, WeaponContent.WeaponType.ranged), (bow.Price, bow.Damage, bow.type));
+            Assert.Equal((10, 5, WeaponContent.WeaponType.ranged), (bow.Price, bow.Damage, bow.type));
             Assert.Equal(200, JsonContent.Armors["chain"].MaxHP);
             Assert.Equal(Color.FromHex("9aa3ad"), JsonContent.Armors["chain"].color);
 

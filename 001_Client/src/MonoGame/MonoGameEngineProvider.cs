@@ -42,10 +42,10 @@ namespace VikingEngine.MonoGame
         internal void Draw(SpriteBatch spriteBatch)
         {
             batch = spriteBatch;
-            batch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, SamplerState.PointClamp);
+            batch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, SamplerState.LinearClamp);
             DrawWorld();
             batch.End();
-            batch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, SamplerState.PointClamp);
+            batch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, SamplerState.LinearClamp);
             DrawUI();
             batch.End();
         }

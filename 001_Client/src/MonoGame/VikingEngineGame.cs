@@ -37,6 +37,8 @@ namespace VikingEngine.MonoGame
             graphics = new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
             IsMouseVisible = true;
+            // The engine moves things by the real time a frame took.
+            IsFixedTimeStep = false;
             // The device is made now rather than in Run, so content loads as the game is built.
             graphics.ApplyChanges();
             spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -89,7 +91,7 @@ namespace VikingEngine.MonoGame
             {
                 GraphicsDevice.SetRenderTarget(null);
                 GraphicsDevice.Clear(XnaColor.Black);
-                spriteBatch.Begin(samplerState: SamplerState.PointClamp);
+                spriteBatch.Begin(samplerState: SamplerState.LinearClamp);
                 spriteBatch.Draw(renderTarget, GraphicsDevice.Viewport.Bounds, XnaColor.White);
                 spriteBatch.End();
             }
