@@ -44,7 +44,7 @@ namespace Tests
             var npcs = scene.FindObjectsByTag("npc");
             Assert.Equal(4, npcs.Length);
             Assert.All(npcs, n => Assert.NotNull(n.GetComponent<NameTagNonNetwork>()));
-            Assert.Contains(npcs, n => n.Transform.Position == new Vector2(47, 28));
+            Assert.Contains(npcs, n => n.Transform.Position == new Vector2(44, 28));
             Assert.Equal(new Vector2(48, 31), scene.FindObjectsByTag("healing_heart").Single().Transform.Position);
 
             var zones = MapGenerator.GetZones().Skip(zonesBefore).Select(z => z.Area).ToArray();

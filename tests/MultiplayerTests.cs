@@ -257,13 +257,27 @@ namespace Tests
                 realm.provider.input.Pressed.Add(Keys.E);
                 realm.Step();
             }
+            // Clicks the open shop's button where it is drawn, as a player would. Server and client
+            // share this engine, so each merchant's shop stands in both scenes; the open one is used.
+            void Click(GameObject npc, string button)
+            {
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var shop = realm.ServerScene.GameObjects.Concat(realm.ClientScene.GameObjects)
+                    .Select(g => g.GetComponent<NPCBehaviour>()).Where(b => b?.Item == npc.GetComponent<NPCBehaviour>().Item)
+                    .Select(b => (UIShop)typeof(NPCBehaviour).GetField("shop", flags).GetValue(b)).First(s => s.Enabled);
+                var rect = ((VikingEngine.UI.Elements.UIButton)typeof(UIShop).GetField(button, flags).GetValue(shop)).ScreenRect;
+                realm.provider.input.Mouse_ = rect.Position + rect.Size / 2;
+                realm.provider.input.LeftDown = true;
+                realm.Step();
+                realm.provider.input.LeftDown = false;
+            }
             Visit(chainSeller);
             Assert.Contains("Can't afford", realm.ChatText());
 
             serverStats.Gold = 25;
             realm.Net.Sync(serverStats);
             Assert.True(realm.Until(() => stats.Gold == 25));
-            stats.LocalBuy(chainSeller.GetComponent<NPCBehaviour>(), false);
+            Click(chainSeller, "buyButton");
             Assert.True(realm.Until(() => stats.ArmorId == "chain"));
             Assert.Equal(15, stats.Gold);
             Assert.True(realm.Until(() => realm.ChatText().Contains("You bought Chain Mail from")));
@@ -271,7 +285,7 @@ namespace Tests
 
             Visit(leatherSeller);
             Assert.Contains("Buy as lvl 2", realm.ChatText());
-            stats.LocalBuy(leatherSeller.GetComponent<NPCBehaviour>(), true);
+            Click(leatherSeller, "enchantedBuyButton");
             Assert.True(realm.Until(() => stats.ArmorId == "leather@enchanted_from@chain"));
             Assert.Equal((5, 200), (stats.Gold, stats.MaxHp));
         }

@@ -49,7 +49,7 @@ namespace GameShared
             // Ten units larger than the black background in each direction, so the white image
             // shows as a frame around it.
             CanvasSize = new Vector2(410, 310);
-            LocalAnchorPosition = new Vector2(350, 0);
+            LocalAnchorPosition = new Vector2(-350, 0);
             Layer = UILayer.E;
 
             backgroundUI = new UIImage()
