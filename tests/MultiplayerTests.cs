@@ -206,8 +206,9 @@ namespace Tests
             }, 20);
             realm.provider.input.LeftDown = false;
             Assert.True(dead);
-            Assert.True(realm.Until(() => gold.Count > 0));
-            Assert.Equal(JsonContent.Enemies["slime"].GoldDrop, stats.Gold);
+            Assert.True(realm.Until(() => stats.Gold > 0));
+            // Shots still in flight may finish off another slime later; the first pay is this one's.
+            Assert.Equal(JsonContent.Enemies["slime"].GoldDrop, gold.First(g => g > 0));
         }
 
         [Fact]
