@@ -83,7 +83,9 @@ namespace Tests
         {
             chat.TriggerCommand($"/login {name} {password}");
             chat.TriggerCommand($"/connect 127.0.0.1:{port}");
-            Assert.True(Until(() => Player.Local?.GameObject.Scene == ClientScene && Player.Local.GameObject.Name == name && chatFrames > 2));
+            // The player's gear comes in a sync of its own, a frame after the player.
+            Assert.True(Until(() => Player.Local?.GameObject.Scene == ClientScene && Player.Local.GameObject.Name == name && chatFrames > 2
+                && Player.Local.GameObject.GetComponent<PlayerStats>().Hp > 0));
             return Player.Local.GameObject.GetComponent<PlayerStats>();
         }
 
@@ -129,6 +131,10 @@ namespace Tests
             var stats = realm.Login("alice");
             Assert.Equal(SharedGame.SpawnPoint, stats.GameObject.Transform.Position);
             Assert.Equal(("dagger", "leather", 100), (stats.WeaponId, stats.ArmorId, stats.Hp));
+            var tag = stats.GameObject.GetComponent<NameTag>();
+            object TagField(string name) => typeof(NameTag).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tag);
+            Assert.True(realm.Until(() => ((VikingEngine.UI.Elements.UIText)TagField("uiText")).Text == "alice (100 HP)\nlvl 1:1"));
+            Assert.Equal("sprites/weapons/dagger", ((VikingEngine.UI.Elements.UIImage)TagField("uiIcon")).ImageName);
             Assert.True(stats.GameObject.HasTag("local_player"));
             Assert.True(realm.Until(() => realm.ChatText().Contains("Welcome to Realm of the Mad Lad (version vSA1.1.1)!")));
             Assert.NotNull(ClientGame.Net.ServerConnection);
@@ -275,20 +281,41 @@ namespace Tests
             Visit(chainSeller);
             Assert.Contains("Can't afford", realm.ChatText());
 
-            serverStats.Gold = 25;
+            serverStats.Gold = 60;
             realm.Net.Sync(serverStats);
-            Assert.True(realm.Until(() => stats.Gold == 25));
+            Assert.True(realm.Until(() => stats.Gold == 60));
+            // With the Short Bow and Leather Armor, the dagger is offered and sold at the bow's level.
+            var bowSeller = npcs.First(n => n.GetComponent<NPCBehaviour>().Item.id == "bow");
+            Visit(bowSeller);
+            Click(bowSeller, "buyButton");
+            Assert.True(realm.Until(() => stats.WeaponId == "bow" && stats.Gold == 50));
+            var daggerSeller = npcs.First(n => n.GetComponent<NPCBehaviour>().Item.id == "dagger");
+            Visit(daggerSeller);
+            Click(daggerSeller, "enchantedBuyButton");
+            Assert.True(realm.Until(() => stats.WeaponId == "dagger@enchanted_from@bow"));
+            Assert.Equal((40, 2), (stats.Gold, stats.Weapon.level));
+
+            Visit(chainSeller);
             Click(chainSeller, "buyButton");
             Assert.True(realm.Until(() => stats.ArmorId == "chain"));
-            Assert.Equal(15, stats.Gold);
+            Assert.Equal(30, stats.Gold);
             Assert.True(realm.Until(() => realm.ChatText().Contains("You bought Chain Mail from")));
             Assert.Contains("Chain Mail", realm.ChatText());
 
+            // E twice, then one click: one offer on the panel, one charge.
+            Visit(leatherSeller);
             Visit(leatherSeller);
             Assert.Contains("Buy as lvl 2", realm.ChatText());
             Click(leatherSeller, "enchantedBuyButton");
             Assert.True(realm.Until(() => stats.ArmorId == "leather@enchanted_from@chain"));
-            Assert.Equal((5, 200), (stats.Gold, stats.MaxHp));
+            realm.Wait(0.5);
+            Assert.Equal((20, 200), (stats.Gold, stats.MaxHp));
+
+            // Enchanting the enchanted armor again keeps the level it was sold at.
+            Visit(leatherSeller);
+            Click(leatherSeller, "enchantedBuyButton");
+            Assert.True(realm.Until(() => stats.Gold == 10));
+            Assert.Equal(("leather@enchanted_from@chain", 200), (stats.ArmorId, stats.MaxHp));
         }
 
         [Fact]

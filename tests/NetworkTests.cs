@@ -134,6 +134,13 @@ namespace Tests
             net.server.Sync(crate.GetComponent<SpriteRendererSyncer>());
             Assert.True(net.Until(() => sprite.Color == new Color(9, 9, 9)));
 
+            // A component's sync received before its object's sync has run is applied after it.
+            var next = net.server.Instantiate(new SyncedBuilder(), net.serverGame.Scene, net.client.id);
+            next.GetComponent<SpriteRenderer>().Color = new Color(7, 7, 7);
+            net.server.Sync(next.GetComponent<SpriteRendererSyncer>());
+            System.Threading.Thread.Sleep(200);
+            Assert.True(net.Until(() => OnClient(net, next.ID)?.GetComponent<SpriteRenderer>().Color == new Color(7, 7, 7), 1));
+
             net.server.Destroy(crate);
             Assert.True(net.Until(() => OnClient(net, crate.ID) == null));
             Assert.Null(crate.Scene);

@@ -165,6 +165,13 @@ namespace GameShared
 
         private void AddEnchantedButtons()
         {
+            // The offer of an earlier Show goes first, so the panel holds one enchanted offer.
+            if (enchantedBuyButton != null)
+            {
+                RemoveChild(enchantedPriceUI);
+                RemoveChild(enchantedBuyButton);
+            }
+
             // Compares the merchant's item with whatever the player has equipped in the same slot.
             // The enchanted offer sells this item at that equipped level and charges the equipped
             // item's price.
@@ -222,8 +229,7 @@ namespace GameShared
         {
             Enabled = true;
 
-            // Runs on every Show and adds new children each time the condition holds, so opening
-            // the panel again adds another enchanted price and button.
+            // Runs on every Show and replaces the enchanted price and button of the last one.
             AddEnchantedButtons();
 
             // Show reasons why an item is not purchessable

@@ -5,6 +5,7 @@ using GameShared.JsonContentLoader;
 using System.Linq;
 using VikingEngine;
 using VikingEngine.Network.Components;
+using VikingEngine.Network.Manager;
 
 namespace GameServer.Builders
 {
@@ -19,8 +20,8 @@ namespace GameServer.Builders
     }
 
     /// <summary>
-    /// A player at the spawn point, with the level-1 weapon and armor and full HP. The sprite
-    /// renderer comes before PlayerStats, whose armor sets the sprite.
+    /// A player at the spawn point, given the level-1 weapon and armor and full HP by StartingGear.
+    /// The sprite renderer comes before PlayerStats, whose armor sets the sprite.
     /// </summary>
     class PlayerBuilder : GameObjectBuilder
     {
@@ -42,14 +43,27 @@ namespace GameServer.Builders
             gameObject.AddComponent(new RectColliderSyncer(gameObject.AddComponent(new RectCollider())));
             gameObject.AddComponent(new Player());
             gameObject.AddComponent(new PlayerMovement());
-            var stats = gameObject.AddComponent(new PlayerStats());
+            gameObject.AddComponent(new PlayerStats());
             gameObject.AddComponent(new PlayerShoot());
             gameObject.AddComponent(new NameTag(username, GameColors.White, "", GameColors.White));
+            gameObject.AddComponent(new StartingGear());
+            return gameObject;
+        }
+    }
 
+    /// <summary>
+    /// Gives the player its gear on its first frame, after PlayerStats has started, so that the
+    /// stats' own handlers put it on the name tag; then sends the stats out.
+    /// </summary>
+    class StartingGear : Component
+    {
+        public override void Start()
+        {
+            var stats = GameObject.GetComponent<PlayerStats>();
             stats.WeaponId = JsonContent.Weapons.Values.First(w => w.level == 1).id;
             stats.ArmorId = JsonContent.Armors.Values.First(a => a.level == 1).id;
             stats.Hp = stats.MaxHp;
-            return gameObject;
+            ((NetworkManagerServer)stats.Manager).Sync(stats);
         }
     }
 

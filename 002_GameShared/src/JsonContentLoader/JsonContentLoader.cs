@@ -59,8 +59,9 @@ namespace GameShared.JsonContentLoader
         }
 
         /// <summary>
-        /// Returns null when the id has no separator or either part is not a known armor id. An id
-        /// with extra separators uses only its first two parts.
+        /// Returns null when the id has no separator or either end is not a known armor id. An id
+        /// with extra separators, enchanted from an enchanted item, takes its level from its last
+        /// part.
         /// </summary>
         public static ArmorContent ParseEnchanted(string id)
         {
@@ -73,13 +74,13 @@ namespace GameShared.JsonContentLoader
             {
                 return null;
             }
-            if (!JsonContent.Armors.ContainsKey(ids[1]))
+            if (!JsonContent.Armors.ContainsKey(ids[^1]))
             {
                 return null;
             }
 
             var ench = JsonContent.Armors[ids[0]];
-            var base_ = JsonContent.Armors[ids[1]];
+            var base_ = JsonContent.Armors[ids[^1]];
             return ench.Enchanted(base_);
         }
     }
@@ -189,13 +190,13 @@ namespace GameShared.JsonContentLoader
             {
                 return null;
             }
-            if (!JsonContent.Weapons.ContainsKey(ids[1]))
+            if (!JsonContent.Weapons.ContainsKey(ids[^1]))
             {
                 return null;
             }
 
             var ench = JsonContent.Weapons[ids[0]];
-            var base_ = JsonContent.Weapons[ids[1]];
+            var base_ = JsonContent.Weapons[ids[^1]];
 
 
             return ench.Enchanted(base_);

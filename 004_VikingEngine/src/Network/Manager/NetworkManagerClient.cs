@@ -124,7 +124,8 @@ namespace VikingEngine.Network.Manager
         private void ComponentSync(JObject data, IPEndPoint endpoint, Guid senderId)
         {
             (bool success, Guid componentId) = JsonHelper.Json.Unmake<Guid>(data, "id");
-            if (success && networkComponents.ContainsKey(componentId))
+            // Looked up when dispatched, after the object syncs received before it have run.
+            if (success)
             {
                 Engine.I.Dispatch(() =>
                 {
