@@ -1,8 +1,10 @@
 using System.Linq;
 using Client;
 using Client.Components;
+using Client.Modules;
 using Client.UI;
 using GameShared;
+using GameShared.Components;
 using VikingEngine;
 using VikingEngine.UI;
 using Xunit;
@@ -17,6 +19,7 @@ namespace Tests
         static (TestProvider, ClientGame, ChatHandler) Client()
         {
             typeof(ClientGame).GetProperty("Net").SetValue(null, null);
+            typeof(Player).GetProperty("Local").SetValue(null, null);
             ClientGame game = null;
             var provider = TestProvider.Start(() => game = new ClientGame(), runOnStart: false);
             provider.Tick();
@@ -103,8 +106,45 @@ namespace Tests
             Assert.Contains("Correct usage is: /login [username] [password]", Screen(provider));
             chat.TriggerCommand("/login alice secret");
             Assert.Contains("Done! Try connecting using /connect [host name]:[port]", Screen(provider));
+            chat.TriggerCommand("/clear");
+            chat.TriggerCommand("/connect localhost:port");
+            Assert.Contains("Correct usage is: /connect [host name]:[port]", Screen(provider));
             chat.TriggerCommand("/connect localhost");
             Assert.Contains("Correct usage is: /connect [host name]:[port]", Screen(provider));
+
+            // Before a connection and a player: nothing is sent or moved, and a message that
+            // reaches a chat not yet started is not shown.
+            chat.TriggerCommand("/players");
+            chat.TriggerCommand("/pos");
+            chat.TriggerCommand("/killme");
+            chat.TriggerCommand("/tp 1 2");
+            chat.GameObject.GetComponent<ChatClientHandler>().ParseAndSendMessage("hi");
+            new ChatHandlerBuilder().Build();
+            ChatModule.ReceiveWorld("bob", "early");
+            Assert.Contains("[bob]: early", Screen(provider));
+            Assert.Null(ClientGame.Net);
+        }
+
+        [Fact]
+        public void The_gold_counter_counts_to_the_new_gold_and_back_to_where_it_rested()
+        {
+            var (provider, game, chat) = Client();
+            var ui = new GameObject { Name = "UIManager" };
+            ui.AddComponent(new UIManager());
+            game.GetActiveScene().AddGameObject(ui);
+            var player = new GameObject();
+            player.AddTag("local_player");
+            var stats = player.AddComponent(new PlayerStats { Enabled = false });
+            game.GetActiveScene().AddGameObject(player);
+            provider.Tick();
+            stats.Gold = 100;
+            provider.Tick(2);
+            stats.Gold = 180;
+            provider.Tick(60);
+            Assert.Contains("Gold: 120g+80g", Screen(provider));
+            stats.Gold = 100;
+            provider.Tick(300);
+            Assert.Contains("Gold: 100gLogout", Screen(provider));
         }
 
         [Fact]

@@ -160,6 +160,8 @@ namespace Tests
 
             text.Text = "abcdefghijklmno";
             Assert.Equal(new[] { "abcdefghij", "klmno" }, Lines());
+            text.Text = "abcdefghijk";
+            Assert.Equal(new[] { "abcdefghij", "k" }, Lines());
 
             text.WrapWidth = 0;
             text.Text = "<FF0000>red <00FF00FF>green";
@@ -169,11 +171,15 @@ namespace Tests
 
             text.Text = "a\nb\nc";
             text.MaxLines = 2;
-            text.Text = text.Text;
             Assert.Equal(new[] { "a", "b" }, Lines());
             text.MaxLineMode = UIText.MaxLineModes.Bottom;
-            text.Text = text.Text;
             Assert.Equal(new[] { "b", "c" }, Lines());
+            text.LineSpacing = 10;
+            Assert.Equal(new Vector2(10, 50), text.CanvasSize);
+
+            // A text with no property set draws nothing.
+            scene.AddUIElement(new UIText());
+            provider.Frame();
         }
 
         [Fact]
@@ -191,13 +197,20 @@ namespace Tests
             scene.AddUIElement(parent);
             Assert.Equal(new Vector2(85, 60), child.ScreenRect.Position);
             Assert.Equal(new Vector2(155, 95), corner.ScreenRect.Position);
+            Assert.Equal(new Vector2(200, 100), fill.CanvasSize);
+            corner.Anchor = UIBase.UIAnchor.Top_Left;
+            Assert.Equal(new Vector2(5, 15), corner.ScreenRect.Position);
+            Assert.Equal(UIBase.UILayer.A, child.InheritedLayer);
             parent.CanvasSize = new Vector2(300, 200);
             Assert.Equal(new Vector2(300, 200), fill.CanvasSize);
 
+            // A button inside a fill that covers the screen is still clicked.
             var button = new UIButton { Layer = UIBase.UILayer.H };
             int clicks = 0;
             button.OnClick += b => clicks++;
-            scene.AddUIElement(button);
+            var screen = new UIFill();
+            screen.AddChild(button);
+            scene.AddUIElement(screen);
             provider.input.Mouse_ = new Vector2(960, 540);
             provider.input.LeftDown = true;
             provider.Tick(2);

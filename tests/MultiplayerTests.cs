@@ -136,6 +136,8 @@ namespace Tests
             Assert.True(realm.Until(() => ((VikingEngine.UI.Elements.UIText)TagField("uiText")).Text == "alice (100 HP)\nlvl 1:1"));
             Assert.Equal("sprites/weapons/dagger", ((VikingEngine.UI.Elements.UIImage)TagField("uiIcon")).ImageName);
             Assert.True(stats.GameObject.HasTag("local_player"));
+            var iconTag = new NameTag("bob", GameColors.White, "sprites/weapons/bow", GameColors.Red).SerializeComponent()["data"];
+            Assert.Equal(("sprites/weapons/bow", GameColors.Red.HexRGBA), ((string)iconTag["IconSprite"], (string)iconTag["IconColor"]));
             Assert.True(realm.Until(() => realm.ChatText().Contains("Welcome to Realm of the Mad Lad (version vSA1.1.1)!")));
             Assert.NotNull(ClientGame.Net.ServerConnection);
         }
@@ -316,6 +318,16 @@ namespace Tests
             Click(leatherSeller, "enchantedBuyButton");
             Assert.True(realm.Until(() => stats.Gold == 10));
             Assert.Equal(("leather@enchanted_from@chain", 200), (stats.ArmorId, stats.MaxHp));
+
+            // With no armor the panel opens with no enchanted offer, and an enchanted buy is refused.
+            serverStats.ArmorId = "";
+            realm.Net.Sync(serverStats);
+            Assert.True(realm.Until(() => stats.Armor == null));
+            Visit(leatherSeller);
+            Assert.DoesNotContain("Buy as lvl", realm.ChatText());
+            stats.LocalBuy(leatherSeller.GetComponent<NPCBehaviour>(), true);
+            realm.Wait(0.5);
+            Assert.Equal((10, ""), (stats.Gold, stats.ArmorId));
         }
 
         [Fact]

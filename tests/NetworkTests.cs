@@ -111,6 +111,20 @@ namespace Tests
             Assert.Equal(net.server.id, clientSaw);
             Assert.Equal(new[] { net.client.id }, serverSaw);
             Assert.Equal(new[] { net.client.id }, net.server.Receivers);
+
+            // A login sent again, as when its answer was lost, is answered again.
+            using var raw = new UdpClient();
+            raw.Connect("127.0.0.1", net.port);
+            var login = Encoding.UTF8.GetBytes(Json.Make("f", "login", "data", Json.Make("client_id", Guid.NewGuid())).ToString());
+            raw.Send(login, login.Length);
+            raw.Send(login, login.Length);
+            var answers = new List<string>();
+            Assert.True(net.Until(() =>
+            {
+                IPEndPoint from = null;
+                while (raw.Available > 0) answers.Add(Encoding.UTF8.GetString(raw.Receive(ref from)));
+                return answers.Count(a => a.Contains("\"login\"")) == 2;
+            }));
         }
 
         [Fact]
@@ -196,10 +210,18 @@ namespace Tests
             net.client.Close();
             Assert.True(net.Until(() => lost.Count == 1));
             Assert.Equal(("Client closed.", net.client.id), lost[0]);
+            var listenThread = (System.Threading.Thread)typeof(NetworkManagerClient).GetField("listenThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(net.client);
+            Assert.True(listenThread.Join(1000));
+
+            // An object made for a client that has left still reaches the others.
+            var crate = net.server.Instantiate(new SyncedBuilder(), net.serverGame.Scene, second.id, net.client.id, second.id);
+            Assert.True(net.Until(() => OnClient(net, crate.ID, 1) != null));
 
             net.server.Close();
             Assert.True(net.Until(() => clientReason != null));
             Assert.Equal("Server closed.", clientReason);
+            // The port is free again.
+            new UdpClient(net.port).Dispose();
         }
 
         [Fact]

@@ -75,10 +75,11 @@ namespace Client
 			chatHandler.AddCommand("pos", ChatPos);
 			chatHandler.AddCommand("commands", ChatCommands);
 			chatHandler.AddCommand("players", (ChatHandler chat, string command, string args) => {
-				Net.InvokeFunc("RequestPlayerList", Json.Make(), Net.Receivers);
+				// Nothing is asked before /connect or after a disconnect, while Net is null.
+				Net?.InvokeFunc("RequestPlayerList", Json.Make(), Net.Receivers);
 			});
 			chatHandler.AddCommand("killme", (ChatHandler chat, string command, string args) => {
-				GameShared.Components.Player.Local.GameObject.GetComponent<PlayerStats>().LocalKillMe();
+				GameShared.Components.Player.Local?.GameObject.GetComponent<PlayerStats>().LocalKillMe();
 			});
 			chatHandler.AddCommand("clear", (ChatHandler chat, string command, string args) => {
 				chatHandler.Clear();
@@ -114,10 +115,10 @@ namespace Client
 
 			chatHandler.AddCommand("tp", (ChatHandler chat, string command, string args) =>
 			{
-				// Needs two numeric arguments; with fewer, or with non-numbers, the indexing or
-				// float.Parse throws.
+				// Needs two numeric arguments and a local player; otherwise nothing moves.
 				string[] split = args.Split(' ');
-				GameShared.Components.Player.Local.GameObject.Transform.Position = new VikingEngine.Vector2(float.Parse(split[0]), float.Parse(split[1]));
+				if (Player.Local == null || split.Length < 2 || !float.TryParse(split[0], out float x) || !float.TryParse(split[1], out float y)) return;
+				GameShared.Components.Player.Local.GameObject.Transform.Position = new VikingEngine.Vector2(x, y);
 			});
 
 			// The chat object is added once, at construction, so it is there before OnStart and
@@ -166,15 +167,15 @@ namespace Client
 			}
 
 			// "host:port" splits on ':', so an IPv6 literal would not parse here, and a
-			// non-numeric port throws in int.Parse.
+			// non-numeric port gets the usage line.
 			string[] split = args.Split(':');
-			if (split.Length < 2)
+			if (split.Length < 2 || !int.TryParse(split[1], out int port))
 			{
 				chat.AddMessage("Correct usage is: /connect [host name]:[port]", MessageType.PM);
 				return;
 			}
 
-			Net = new NetworkManagerClient(split[0], int.Parse(split[1]), this);
+			Net = new NetworkManagerClient(split[0], port, this);
 			Net.OnConnectionLost += Net_OnConnectionLost;
 			Net.OnNewConnection += Net_OnNewConnection;
 
@@ -332,6 +333,7 @@ How to play:
 
 		void ChatPos(ChatHandler chat, string command, string args)
 		{
+			if (Player.Local == null) return;
 			// {0:0} rounds each coordinate to a whole number.
 			string text = string.Format("Your current position is X: {0:0}, Y: {1:0}", Player.Local.GameObject.Transform.Position.X, Player.Local.GameObject.Transform.Position.Y);
 			chat.AddMessage(text, MessageType.System);

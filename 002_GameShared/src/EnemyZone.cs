@@ -95,7 +95,7 @@ namespace GameShared
             debugSpriteRenderer = new VikingEngine.SpriteRenderer()
             {
                 Sprite = "white",
-                Color = new VikingEngine.Color((byte)(150 + 20 * ID), 0, 0),
+                Color = new VikingEngine.Color((byte)System.Math.Min(255, 150 + 20 * ID), 0, 0),
             };
 
 

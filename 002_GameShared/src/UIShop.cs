@@ -178,13 +178,12 @@ namespace GameShared
             var equippedItem = npc.Item is ArmorContent ? (ItemContent)PlayerStats.Armor : PlayerStats.Weapon;
             // The offer needs the equipped item to be of a higher level than the merchant's item,
             // enough gold for the equipped item's price, and both equipped weapon and equipped
-            // armor to meet its level requirement. This check dereferences Armor and Weapon
-            // without null checks, unlike Show.
+            // armor to meet its level requirement. As in Show, an empty slot counts as level 0.
             bool canEnchant =
-                npc.Item.level < equippedItem.level &&
+                npc.Item.level < (equippedItem?.level ?? 0) &&
                 PlayerStats.Gold >= equippedItem.Price &&
-                PlayerStats.Weapon.level >= equippedItem.LevelRequirement &&
-                !(PlayerStats.Armor.level < equippedItem.LevelRequirement);
+                (PlayerStats.Weapon?.level ?? 0) >= equippedItem.LevelRequirement &&
+                !((PlayerStats.Armor?.level ?? 0) < equippedItem.LevelRequirement);
 
             if (canEnchant)
             {

@@ -18,7 +18,7 @@ namespace Client.Components
 
         /// <summary>
         /// Subscribes to static events in the constructor, so messages can arrive before Start has
-        /// set chatHandler.
+        /// set chatHandler; those are not shown.
         /// </summary>
         public ChatClientHandler() : base()
         {
@@ -32,14 +32,21 @@ namespace Client.Components
             base.Start();
         }
 
+        public override void BeforeRemoved()
+        {
+            ChatModule.OnPrivateMessageReceive -= Client_OnPrivateMessageReceive;
+            ChatModule.OnWorldMessageReceive -= Client_OnWorldMessageReceive;
+            base.BeforeRemoved();
+        }
+
         private void Client_OnWorldMessageReceive(string sender, string message)
         {
-            chatHandler.AddMessage($"[{sender}]: {message}", MessageType.World);
+            chatHandler?.AddMessage($"[{sender}]: {message}", MessageType.World);
         }
 
         private void Client_OnPrivateMessageReceive(string sender, string message)
         {
-            chatHandler.AddMessage($"[{sender}]: {message}", MessageType.PM);
+            chatHandler?.AddMessage($"[{sender}]: {message}", MessageType.PM);
         }
 
         public void ParseAndSendMessage(string m)

@@ -140,6 +140,9 @@ namespace Client.Components
                 if (targetValue != null)
                 {
                     GameShared.Components.SoundPlayer.Play("sound/gold");
+                    // Back to the resting value before the counter got there: the change is
+                    // measured from the shown value instead, so it is not zero.
+                    if (g == lastStaticValue) lastStaticValue = (int)Mathf.Round(displayValue);
                 }
 
                 targetValue = g;

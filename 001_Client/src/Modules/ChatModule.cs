@@ -28,7 +28,7 @@ namespace Client.Modules
 
 			var args = Json.Make("receiver", receiver, "message", message, "correlation_id", id);
 
-			ClientGame.Net.InvokeFunc("send_message", args, ClientGame.Net.ServerId);
+			ClientGame.Net?.InvokeFunc("send_message", args, ClientGame.Net.ServerId);
 		}
 		public static void SendWorld(string message, MessageResponseCallback callback)
 		{
@@ -38,7 +38,7 @@ namespace Client.Modules
 			// An empty receiver marks a world message.
 			var args = Json.Make("receiver", "", "message", message, "correlation_id", id);
 
-			ClientGame.Net.InvokeFunc("send_message", args, ClientGame.Net.ServerId);
+			ClientGame.Net?.InvokeFunc("send_message", args, ClientGame.Net.ServerId);
 		}
 
 		public static void Callback(Guid guid, string receiver, string message, MessageResponse response)

@@ -65,6 +65,8 @@ namespace GameShared.Components
         {
             this.color = color;
             NameTagText = nameTag;
+            IconSprite = icon;
+            IconColor = iconColor;
         }
 
         public override void Start()

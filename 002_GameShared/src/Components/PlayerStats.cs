@@ -287,9 +287,9 @@ namespace GameShared.Components
                 var item = npc.Item;
                 if (enchanted)
                 {
-                    // Enchanting compares the equipped item of the same slot, which must not be
-                    // null here.
-                    if ((item is ArmorContent ? (ItemContent)Armor : Weapon).level <= item.level) return;
+                    // Enchanting compares the equipped item of the same slot; an empty slot
+                    // counts as level 0.
+                    if (((item is ArmorContent ? (ItemContent)Armor : Weapon)?.level ?? 0) <= item.level) return;
                     if (item is ArmorContent a) item = a.Enchanted(Armor);
                     else if (item is WeaponContent w) item = w.Enchanted(Weapon);
                 }

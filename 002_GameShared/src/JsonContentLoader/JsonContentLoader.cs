@@ -544,7 +544,7 @@ namespace GameShared.JsonContentLoader
                     if (float.TryParse(lineParts[i], NumberStyles.Any, CultureInfo.InvariantCulture, out float @float))
                     {
                         // Values in scientific notation stay strings
-                        if (lineParts[i].Contains('e'))
+                        if (lineParts[i].Contains('e') || lineParts[i].Contains('E'))
                         {
                             // Scientific notation
                             obj = lineParts[i];

@@ -66,14 +66,16 @@ namespace JsonHelper
         /// </summary>
         private static object ChangeType(object obj, Type target, out bool success)
         {
-            // Holds the input as passed in, for the catch to return. Each custom rule produces
-            // exactly the target type and so leaves through the exact-match branch below. So the
-            // catch only ever sees values that no rule touched, and start then equals obj.
+            // Holds the input as passed in, for the catch to return. Each custom rule either
+            // produces exactly the target type, and so leaves through the exact-match branch
+            // below, or leaves obj as it was. So the catch only ever sees values that no rule
+            // changed, and start then equals obj.
             var start = obj;
             // A string turns into a Guid only when Guid is the target. Convert.ChangeType has no
             // path for this, because Guid does not implement IConvertible, so without this rule a
-            // Guid written by Make as a JSON string could not be turned back into a Guid.
-            CustomParser(target, typeof(string), typeof(Guid), ref obj, (a) => Guid.Parse((string)a));
+            // Guid written by Make as a JSON string could not be turned back into a Guid. Text
+            // that is no Guid stays text, and Convert.ChangeType then fails in the try below.
+            CustomParser(target, typeof(string), typeof(Guid), ref obj, (a) => Guid.TryParse((string)a, out Guid guid) ? guid : a);
             // A JObject asked for as string becomes compact JSON text with no whitespace; an
             // object holding x set to 1 gives {"x":1}. The source types of the two rules differ,
             // so at most one of them fires, and swapping their order changes nothing.

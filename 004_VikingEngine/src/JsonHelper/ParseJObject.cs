@@ -19,11 +19,7 @@ namespace JsonHelper
             object raw = token is JValue jValue ? jValue.Value : token;
             if (raw == null) return false;
 
-            object result;
-            bool success;
-            // A custom rule (a Guid from text) throws on bad input instead of clearing the flag.
-            try { result = ChangeType(raw, typeof(T), out success); }
-            catch (System.Exception) { result = null; success = false; }
+            object result = ChangeType(raw, typeof(T), out bool success);
             if (!success && !(token is JValue))
             {
                 try

@@ -55,7 +55,12 @@ namespace VikingEngine.UI.Elements
 
 		private Vector2 _canvasPosition;
 
-		public UIAnchor Anchor { get; set; } = UIAnchor.Center;
+		private UIAnchor _anchor = UIAnchor.Center;
+		public UIAnchor Anchor
+		{
+			get => _anchor;
+			set { _anchor = value; CalculateCanvasPosition(); }
+		}
 
 		// Layering
 
@@ -81,7 +86,7 @@ namespace VikingEngine.UI.Elements
 		}
 
 		// The "true" value of a layer. Used if Layer == Inherited
-		internal UILayer InheritedLayer { get { if (Layer == UILayer.Inherit) return Parent == null ? UILayer.A : Parent.Layer; else return Layer; } }
+		internal UILayer InheritedLayer { get { if (Layer == UILayer.Inherit) return Parent == null ? UILayer.A : Parent.InheritedLayer; else return Layer; } }
 
 		internal int FamilyIndex { get; set; }
 		internal int HighestFamilyIndex { get; set; } = 1;
@@ -138,6 +143,8 @@ namespace VikingEngine.UI.Elements
 			child.Parent?.RemoveChild(child);
 			child.Parent = this;
 			child.CalculateCanvasPosition();
+			// A new child hears this element's size at once, as it would on a resize.
+			child.OnParentCanvasSizeChanged?.Invoke(_canvasSize);
 			HierarchyChanged();
 		}
 

@@ -18,7 +18,7 @@ namespace VikingEngine.UI.Elements
 		}
 
 		/// <summary>
-		/// Replaces the base Update, so children are neither updated nor checked for clicks here.
+		/// Follows the viewport when it has no parent, then updates its children as any element.
 		/// </summary>
 		public override void Update()
 		{
@@ -26,6 +26,7 @@ namespace VikingEngine.UI.Elements
 			{
 				CanvasSize = UISettings.ScreenToCanvas(Engine.Provider.Viewport.Size);
 			}
+			base.Update();
 		}
 	}
 }

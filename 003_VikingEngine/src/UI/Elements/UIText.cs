@@ -60,18 +60,33 @@ namespace VikingEngine.UI.Elements
 			}
 		}
 
-		public Single LineSpacing { get; set; } = 5;
+		private Single _lineSpacing = 5;
+		public Single LineSpacing
+		{
+			get => _lineSpacing;
+			set { _lineSpacing = value; CalcWrapSizeColors(); }
+		}
 
+		private int _maxLines = 0;
 		/// <summary>
 		/// A value of 0 or less means there is no limit on the number of lines.
 		/// </summary>
-		public int MaxLines { get; set; } = 0;
+		public int MaxLines
+		{
+			get => _maxLines;
+			set { _maxLines = value; CalcWrapSizeColors(); }
+		}
 		public enum MaxLineModes
 		{
 			Top,
 			Bottom
 		}
-		public MaxLineModes MaxLineMode { get; set; } = MaxLineModes.Top;
+		private MaxLineModes _maxLineMode = MaxLineModes.Top;
+		public MaxLineModes MaxLineMode
+		{
+			get => _maxLineMode;
+			set { _maxLineMode = value; CalcWrapSizeColors(); }
+		}
 
 		private string _fontName = "";
 		public string FontName 
@@ -180,7 +195,7 @@ namespace VikingEngine.UI.Elements
 		// Implementation
 
 		const string ColorTagPattern = "<([\\da-fA-F]{6,8})>";
-		RenderText renderText;
+		RenderText renderText = new RenderText();
 
 		public Vector2 MeasureTextScreenSize(string text)
 		{
@@ -249,9 +264,10 @@ namespace VikingEngine.UI.Elements
 									line = new ColoredTextLine();
 
 									remainingWord = remainingWord.Substring(subWord.Length);
-									// This resets to 1 and then the loop's ++ runs, so the next
-									// candidate substring has length 2.
-									i2 = 1;
+									// This resets to 0 and then the loop's ++ runs, so the next
+									// candidate substring has length 1.
+									i2 = 0;
+									continue;
 								}
 
 								if (subWord == remainingWord)

@@ -62,7 +62,10 @@ namespace VikingEngine.Network.Components
 
 			while (rpcQueue.Count > 0)
 			{
-				rpcQueue.Dequeue().Invoke();
+				// Taken under the same lock as RpcReceive's Enqueue, and run outside it.
+				Action next;
+				lock (rpcQueue) next = rpcQueue.Dequeue();
+				next.Invoke();
 			}
 
 			switch (Context)

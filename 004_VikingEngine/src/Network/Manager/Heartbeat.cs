@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -11,7 +12,8 @@ namespace VikingEngine.Network.Manager
         private NetworkManager manager;
 
         private Thread listenThread;
-        private Dictionary<Guid, DateTime> heartbeats = new Dictionary<Guid, DateTime>();
+        // Filled on the heartbeat thread, read and emptied on the game loop.
+        private ConcurrentDictionary<Guid, DateTime> heartbeats = new ConcurrentDictionary<Guid, DateTime>();
         private bool heartbeating = false;
 
         public Heartbeat(NetworkManager manager)
@@ -56,8 +58,9 @@ namespace VikingEngine.Network.Manager
         private void SendHeartbeat()
         {
             Guid h = Guid.NewGuid();
+            // Recorded before sending, so an acknowledgement can't arrive before its entry.
+            heartbeats[h] = DateTime.Now;
             manager.InvokeFunc("heartbeat_get", JsonHelper.Json.Make("guid", h), manager.Receivers);
-            heartbeats.Add(h, DateTime.Now);
         }
 
         private void HeartbeatGet(Newtonsoft.Json.Linq.JObject data, IPEndPoint endpoint, Guid sender)
@@ -66,7 +69,7 @@ namespace VikingEngine.Network.Manager
             if (success)
             {
                 SendHeartbeatAck(guid, sender);
-                heartbeats.Add(guid, DateTime.Now);
+                heartbeats[guid] = DateTime.Now;
             }
         }
 
@@ -84,7 +87,7 @@ namespace VikingEngine.Network.Manager
                 {
                     DateTime past = heartbeats[guid];
                     DateTime current = DateTime.Now;
-                    heartbeats.Remove(guid);
+                    heartbeats.TryRemove(guid, out _);
                     double timespan = (current - past).TotalSeconds;
                     double latency = timespan / 2f;
 

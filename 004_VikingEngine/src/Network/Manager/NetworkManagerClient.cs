@@ -194,6 +194,8 @@ namespace VikingEngine.Network.Manager
         {
             InvokeFunc("logout", JsonHelper.Json.Make(), ServerId);
             listening = false;
+            // Disposing the socket ends the listen thread's Receive, where Abort is not supported.
+            udpClient.Dispose();
             try
             {
                 listenThread.Abort();

@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -16,8 +17,9 @@ namespace VikingEngine.Network.Manager
         public override Connection[] Connections { get => idConnections.Select(i => i.Value).ToArray(); }
         public const bool LogAllTraffic = false;
 
-        private readonly Dictionary<IPEndPoint, Connection> epConnections = new Dictionary<IPEndPoint, Connection>();
-        private readonly Dictionary<Guid, Connection> idConnections = new Dictionary<Guid, Connection>();
+        // The listen, timeout and heartbeat threads use the connections as well as the game loop.
+        private readonly ConcurrentDictionary<IPEndPoint, Connection> epConnections = new ConcurrentDictionary<IPEndPoint, Connection>();
+        private readonly ConcurrentDictionary<Guid, Connection> idConnections = new ConcurrentDictionary<Guid, Connection>();
 
         private readonly Dictionary<Guid, NetworkComponent> networkComponents = new Dictionary<Guid, NetworkComponent>();
 
@@ -40,11 +42,11 @@ namespace VikingEngine.Network.Manager
         protected override void SendDatagram(string message, Guid receiver)
         {
             var bytes = Encoding.UTF8.GetBytes(message);
-            if (idConnections.ContainsKey(receiver))
+            if (idConnections.TryGetValue(receiver, out Connection connection))
             {
                 try
                 {
-                    udpClient.Send(bytes, bytes.Length, idConnections[receiver].endpoint);
+                    udpClient.Send(bytes, bytes.Length, connection.endpoint);
                 }
                 catch (Exception e)
                 {
@@ -62,7 +64,7 @@ namespace VikingEngine.Network.Manager
                 {
                     var data = udpClient.Receive(ref sender);
 
-                    var senderConnection = epConnections.ContainsKey(sender) ? epConnections[sender] : null;
+                    var senderConnection = epConnections.TryGetValue(sender, out Connection known) ? known : null;
                     var senderID = senderConnection != null ? senderConnection.id : Guid.NewGuid();
 
                     if (senderConnection != null)
@@ -85,8 +87,9 @@ namespace VikingEngine.Network.Manager
             {
                 sender = clientId;
                 var conn = new Connection(clientId, endpoint);
-                idConnections.Add(clientId, conn);
-                epConnections.Add(endpoint, conn);
+                // A repeated login, whose answer was lost, gets a new connection and a new answer.
+                idConnections[clientId] = conn;
+                epConnections[endpoint] = conn;
                 InvokeFunc("login", JsonHelper.Json.Make("server_id", id), clientId);
 
                 NewConnectionLoggedIn(endpoint, clientId);
@@ -158,8 +161,9 @@ namespace VikingEngine.Network.Manager
                     hasNetComponent = true;
                     foreach (var r in receivers)
                     {
-                        if (idConnections[r].components.Contains(networkComponent)) continue;
-                        idConnections[r].components.Add(networkComponent);
+                        // A receiver that has timed out or logged out is skipped.
+                        if (!idConnections.TryGetValue(r, out Connection connection) || connection.components.Contains(networkComponent)) continue;
+                        connection.components.Add(networkComponent);
                     }
                 }
             }
@@ -177,8 +181,8 @@ namespace VikingEngine.Network.Manager
 
             foreach (var r in receivers)
             {
-                if (idConnections[r].components.Contains(component)) continue;
-                idConnections[r].components.Add(component);
+                if (!idConnections.TryGetValue(r, out Connection connection) || connection.components.Contains(component)) continue;
+                connection.components.Add(component);
             }
 
             var json = component.SerializeComponent();
@@ -200,7 +204,7 @@ namespace VikingEngine.Network.Manager
                 {
                     foreach (var r in receivers)
                     {
-                        idConnections[r].components.Remove(networkComponent);
+                        if (idConnections.TryGetValue(r, out Connection connection)) connection.components.Remove(networkComponent);
                     }
                 }
             }
@@ -221,16 +225,14 @@ namespace VikingEngine.Network.Manager
 
         protected override bool DoSendRPCs(Guid receiver, Guid component)
         {
-            return !idConnections.ContainsKey(receiver) ? false : idConnections[receiver].components.Any(c => c.ID == component);
+            return !idConnections.TryGetValue(receiver, out Connection connection) ? false : connection.components.Any(c => c.ID == component);
         }
 
         public override void CleanupDisconnectedClient(string reason, Guid clientId)
         {
-            if (!idConnections.ContainsKey(clientId)) return;
-
-            var connection = idConnections[clientId];
-            epConnections.Remove(connection.endpoint);
-            idConnections.Remove(clientId);
+            // Only the thread that takes the connection out reports it lost.
+            if (!idConnections.TryRemove(clientId, out Connection connection)) return;
+            epConnections.TryRemove(connection.endpoint, out _);
 
             ConnectionLost(reason, connection.endpoint, clientId);
         }
@@ -242,6 +244,8 @@ namespace VikingEngine.Network.Manager
                 InvokeFunc("logout", JsonHelper.Json.Make(), c);
             }
             listening = false;
+            // Closing the socket ends the listen thread's Receive and frees the port.
+            udpClient.Close();
         }
 
         private void Logout(JObject data, IPEndPoint endpoint, Guid senderId)
