@@ -111,6 +111,8 @@ namespace Tests
             Assert.Contains("Correct usage is: /connect [host name]:[port]", Screen(provider));
             chat.TriggerCommand("/connect localhost");
             Assert.Contains("Correct usage is: /connect [host name]:[port]", Screen(provider));
+            chat.TriggerCommand("/connect localhost:99999");
+            Assert.Contains("(Parameter 'port')", Screen(provider));
 
             // Before a connection and a player: nothing is sent or moved, and a message that
             // reaches a chat not yet started is not shown.

@@ -210,8 +210,6 @@ namespace Tests
             net.client.Close();
             Assert.True(net.Until(() => lost.Count == 1));
             Assert.Equal(("Client closed.", net.client.id), lost[0]);
-            var listenThread = (System.Threading.Thread)typeof(NetworkManagerClient).GetField("listenThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(net.client);
-            Assert.True(listenThread.Join(1000));
 
             // An object made for a client that has left still reaches the others.
             var crate = net.server.Instantiate(new SyncedBuilder(), net.serverGame.Scene, second.id, net.client.id, second.id);

@@ -175,7 +175,13 @@ namespace Client
 				return;
 			}
 
-			Net = new NetworkManagerClient(split[0], port, this);
+			// A host that can't be found or a port out of range is told in the chat.
+			try { Net = new NetworkManagerClient(split[0], port, this); }
+			catch (Exception e) when (e is System.Net.Sockets.SocketException || e is ArgumentException)
+			{
+				chat.AddMessage(e.Message, MessageType.PM);
+				return;
+			}
 			Net.OnConnectionLost += Net_OnConnectionLost;
 			Net.OnNewConnection += Net_OnNewConnection;
 
