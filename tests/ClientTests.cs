@@ -27,6 +27,13 @@ namespace Tests
             return (provider, game, chat);
         }
 
+        static void AddHud(ClientGame game)
+        {
+            var ui = new GameObject { Name = "UIManager" };
+            ui.AddComponent(new UIManager());
+            game.GetActiveScene().AddGameObject(ui);
+        }
+
         static string Screen(TestProvider provider)
         {
             provider.Frame();
@@ -131,9 +138,7 @@ namespace Tests
         public void The_gold_counter_counts_to_the_new_gold_and_back_to_where_it_rested()
         {
             var (provider, game, chat) = Client();
-            var ui = new GameObject { Name = "UIManager" };
-            ui.AddComponent(new UIManager());
-            game.GetActiveScene().AddGameObject(ui);
+            AddHud(game);
             var player = new GameObject();
             player.AddTag("local_player");
             var stats = player.AddComponent(new PlayerStats { Enabled = false });
@@ -163,9 +168,7 @@ namespace Tests
         public void The_logout_button_closes_the_game()
         {
             var (provider, game, chat) = Client();
-            var ui = new GameObject { Name = "UIManager" };
-            ui.AddComponent(new UIManager());
-            game.GetActiveScene().AddGameObject(ui);
+            AddHud(game);
             provider.Tick();
             Assert.Contains("Logout", Screen(provider));
             provider.input.Mouse_ = new Vector2(1790, 1020);
