@@ -15,7 +15,7 @@ namespace Client
 	{
 		Scene worldScene;
 		GameObject target;
-		VikingEngine.Network.Manager.NetworkManagerClient Net { get => ClientGame.Net; }
+		NetworkManagerClient Net { get => ClientGame.Net; }
 		float moveSpeed = 5f;
 		public CameraMovement(Scene worldScene)
 		{

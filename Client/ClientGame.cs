@@ -52,7 +52,7 @@ namespace Client
 			Net.InvokeFunc("authenticate",
 				Json.Make(
 					"token", authToken.ToString(),
-					"version", "vSA1.1.1"
+					"version", GAME_VERSION
 					), otherId);
 		}
 
@@ -79,7 +79,7 @@ namespace Client
 				Net?.InvokeFunc("RequestPlayerList", Json.Make(), Net.Receivers);
 			});
 			chatHandler.AddCommand("killme", (ChatHandler chat, string command, string args) => {
-				GameShared.Components.Player.Local?.GameObject.GetComponent<PlayerStats>().LocalKillMe();
+				Player.Local?.GameObject.GetComponent<PlayerStats>().LocalKillMe();
 			});
 			chatHandler.AddCommand("clear", (ChatHandler chat, string command, string args) => {
 				chatHandler.Clear();
@@ -95,12 +95,12 @@ namespace Client
 					return;
 				}
 
-				string reciever = split[0];
+				string receiver = split[0];
 				// Everything after the first word goes back into the message, so "/pm bob hi
 				// there" sends "hi there" to bob.
 				string message = string.Join(' ', split.Skip(1));
 
-				ChatModule.SendPrivate(reciever, message, chatHandler.GameObject.GetComponent<ChatClientHandler>().PMCallback);
+				ChatModule.SendPrivate(receiver, message, chatHandler.GameObject.GetComponent<ChatClientHandler>().PMCallback);
 
 			});
 
@@ -118,7 +118,7 @@ namespace Client
 				// Needs two numeric arguments and a local player; otherwise nothing moves.
 				string[] split = args.Split(' ');
 				if (Player.Local == null || split.Length < 2 || !float.TryParse(split[0], out float x) || !float.TryParse(split[1], out float y)) return;
-				GameShared.Components.Player.Local.GameObject.Transform.Position = new VikingEngine.Vector2(x, y);
+				Player.Local.GameObject.Transform.Position = new Vector2(x, y);
 			});
 
 			// The chat object is added once, at construction, so it is there before OnStart and
@@ -206,9 +206,9 @@ namespace Client
 
 		void ReceiveMessage(JObject json, IPEndPoint endpoint, Guid otherId)
 		{
-			(bool receiverOk, string type, string sender, string message) = json.Unmake<string, string, string>("type", "sender", "message");
+			(bool ok, string type, string sender, string message) = json.Unmake<string, string, string>("type", "sender", "message");
 
-			if (!receiverOk) return;
+			if (!ok) return;
 
 			// Any other type value is silently ignored.
 			if (type == "world")
@@ -256,8 +256,8 @@ namespace Client
 
 		void ExitReason(JObject json, IPEndPoint endpoint, Guid otherId)
 		{
-			(bool receiver, string reason) = json.Unmake<string>("exit_reason");
-			if (!receiver) return;
+			(bool ok, string reason) = json.Unmake<string>("exit_reason");
+			if (!ok) return;
 
 			WriteExitReason(reason);
 			SoftExit();
@@ -277,9 +277,9 @@ namespace Client
 			// With the window at 1280x720 and rendering at 1920x1080, the output is scaled.
 			VikingEngineGame.RenderTargetSize = new Vector2(1920, 1080);
 			VikingEngineGame.AllowUserResize(true);
-			VikingEngineGame.I.GameWindow.Title = "Realm Of The Mad Lad (version vSA1.1.1)";
+			VikingEngineGame.I.GameWindow.Title = $"Realm Of The Mad Lad (version {GAME_VERSION})";
 
-			var cameraBuilder = new VikingEngine.CameraBuilder();
+			var cameraBuilder = new CameraBuilder();
 			GameObject cameraObject = cameraBuilder.Build();
 			cameraObject.AddComponent(new CameraMovement(worldScene));
 			Camera cameraInst = cameraObject.GetComponent<Camera>();

@@ -33,7 +33,7 @@ namespace Client.Components
                 CanvasSize = new Vector2(400, 300),
                 LocalAnchorPosition = Vector2.Zero,
                 ImageName = "white",
-                Color = new Color((byte)0, (byte)0, (byte)0, (byte)150),
+                Color = new Color(0, 0, 0, 150),
                 Layer = UIBase.UILayer.H,
             };
             MyScene.AddUIElement(backgroundImage);
@@ -50,7 +50,7 @@ namespace Client.Components
             var btn = new UIButton()
             {
                 Anchor = UIBase.UIAnchor.Bottom_Right,
-                Color = new Color((byte)50, (byte)50, (byte)50),
+                Color = new Color(50, 50, 50),
                 ImageName = "white",
                 LocalAnchorPosition = new Vector2(-20, -20),
                 Layer = UIBase.UILayer.H,
@@ -131,7 +131,7 @@ namespace Client.Components
             int? targetValue = null;
             // The value at the last moment the counter was at rest; the shown delta is measured
             // from it.
-            int? lastStaticValue = 0;
+            int lastStaticValue = 0;
 
             playerStats.OnGoldChange += (g) =>
             {
@@ -139,7 +139,7 @@ namespace Client.Components
 
                 if (targetValue != null)
                 {
-                    GameShared.Components.SoundPlayer.Play("sound/gold");
+                    SoundPlayer.Play("sound/gold");
                     // Back to the resting value before the counter got there: the change is
                     // measured from the shown value instead, so it is not zero.
                     if (g == lastStaticValue) lastStaticValue = (int)Mathf.Round(displayValue);
@@ -154,13 +154,13 @@ namespace Client.Components
                 {
                     // Snaps to the target on first display.
                     if (displayValue < 0) displayValue = (int)targetValue;
-                    int diff = (int)targetValue - (int)lastStaticValue;
+                    int diff = (int)targetValue - lastStaticValue;
                     // Moves a quarter of the whole change per second, so any change ends in about
                     // four seconds; going from 100 to 500 moves 100 per second.
                     float speed = Mathf.Abs(diff) / 4;
                     displayValue = Mathf.MoveTowards(displayValue, (int)targetValue, speed * Engine.DeltaTime);
-                    goldText.Text = $"Gold: {(displayValue).Pretty(0)}g";
-                    goldDeltaText.Text = $"{(targetValue > lastStaticValue ? "+" : "")}{(diff).Pretty()}g";
+                    goldText.Text = $"Gold: {displayValue.Pretty(0)}g";
+                    goldDeltaText.Text = $"{(targetValue > lastStaticValue ? "+" : "")}{diff.Pretty()}g";
                     goldDeltaText.Color = (targetValue > lastStaticValue ? GameColors.Green : GameColors.Red);
                 }
                 else
@@ -236,8 +236,7 @@ namespace Client.Components
                 // set to the empty name.
                 if (playerStats.Weapon != null)
                 {
-                    string str = "";
-                    str = $"{playerStats.Weapon.name}";
+                    string str = $"{playerStats.Weapon.name}";
                     str += $"\nlvl {playerStats.Weapon.level}";
                     // Damage multiplied by FireRate gives the damage per second shown.
                     str += $"\n{(playerStats.Weapon.Damage * playerStats.Weapon.FireRate).Pretty(2)} dps";
@@ -246,8 +245,7 @@ namespace Client.Components
 
                 if (playerStats.Armor != null)
                 {
-                    string str = "";
-                    str = $"{playerStats.Armor.name}";
+                    string str = $"{playerStats.Armor.name}";
                     str += $"\nlvl {playerStats.Armor.level}";
                     str += $"\nMax HP: {playerStats.Armor.MaxHP.Pretty()}";
                     armorStats.Text = str;
