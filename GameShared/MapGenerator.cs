@@ -22,12 +22,12 @@ namespace GameShared
         /// </summary>
         private static Vector2 Size { get; set; } = Vector2.Zero;
         public static Rectangle Bounds => new Rectangle(Vector2.Zero, Size);
-        private static Scene wordScene;
+        private static Scene worldScene;
 
         public static void Generate(Scene scene)
         {
             // The static scene is used by every layer step below.
-            wordScene = scene;
+            worldScene = scene;
             // The fixed seed makes every random choice in the steps the same on each run; the step
             // order must stay the same for that to hold.
             Rng.SetSeed(123);
@@ -66,7 +66,7 @@ namespace GameShared
             {
                 var tile = tileBuilder.Build(position);
                 // A pixel whose neighbours match no pattern gets no tile.
-                if (tile != null) wordScene.AddGameObject(tile);
+                if (tile != null) worldScene.AddGameObject(tile);
             }
         }
 
@@ -85,13 +85,13 @@ namespace GameShared
 				{
                     var gameObject = builder.Build();
                     gameObject.Transform.Position = position;
-                    wordScene.AddGameObject(gameObject);
+                    worldScene.AddGameObject(gameObject);
                 }
 				else
 				{
                     var gameObject = heartBuilder.Build();
                     gameObject.Transform.Position = position;
-                    wordScene.AddGameObject(gameObject);
+                    worldScene.AddGameObject(gameObject);
                 }
             });
         }
@@ -102,7 +102,7 @@ namespace GameShared
             {
                 var gameObject = builder.Build();
                 gameObject.Transform.Position = position;
-                wordScene.AddGameObject(gameObject);
+                worldScene.AddGameObject(gameObject);
             });
         }
 
@@ -145,10 +145,10 @@ namespace GameShared
                     pixelsToCheck.Push(item + Vector2.Left);
                 }
 
-                var maxX = Int32.MinValue;
-                var minX = Int32.MaxValue;
-                var maxY = Int32.MinValue;
-                var minY = Int32.MaxValue;
+                var maxX = int.MinValue;
+                var minX = int.MaxValue;
+                var maxY = int.MinValue;
+                var minY = int.MaxValue;
                 
                 foreach (var item in currentZone)
                 {
@@ -179,7 +179,7 @@ namespace GameShared
             foreach (var position in all)
             {
                 var tile = buildingTileBuilder.Build(position);
-                if (tile != null) wordScene.AddGameObject(tile);
+                if (tile != null) worldScene.AddGameObject(tile);
             }
         }
 
@@ -193,7 +193,7 @@ namespace GameShared
 
             // Collects every object position in the scene, including NPCs and hearts, so grass
             // never shares a tile with them.
-            foreach(var gameObject in wordScene.GameObjects)
+            foreach(var gameObject in worldScene.GameObjects)
 			{
                 if (!positions.ContainsKey(gameObject.Transform.Position))
                     positions.Add(gameObject.Transform.Position, true);
@@ -213,8 +213,8 @@ namespace GameShared
                         if (positions.ContainsKey(position)) continue;
 
                         var gameObject = builder.Build();
-                        gameObject.Transform.Position = new Vector2(x, y);
-                        wordScene.AddGameObject(gameObject);
+                        gameObject.Transform.Position = position;
+                        worldScene.AddGameObject(gameObject);
                     }
 				}
 			}
@@ -236,7 +236,7 @@ namespace GameShared
             foreach (var position in all)
             {
                 var tiles = waterTileBuilder.Build(position);
-                foreach (var tile in tiles) wordScene.AddGameObject(tile);
+                foreach (var tile in tiles) worldScene.AddGameObject(tile);
             }
         }
 

@@ -4,7 +4,7 @@ using VikingEngine;
 namespace GameShared
 {
 	/// <summary>
-	/// Picks one road sprite for each road pixel from which of its diagonal neighbours are road.
+	/// Picks one road sprite for each road pixel from which of its four side neighbours are road.
 	/// </summary>
 	class RoadTileBuilder
 	{

@@ -146,8 +146,7 @@ namespace GameShared
             {
                 var w = npc.Item as WeaponContent;
                 statsUI.LocalAnchorPosition = new Vector2(-40, -5);
-                string text = "";
-                text = "Lvl " + npc.Item.level;
+                string text = "Lvl " + npc.Item.level;
                 // DPS is shown as Damage times FireRate, so it reflects Damage's rounding. For
                 // example, a onehand weapon with weapon_dps 10 gets Damage round(10 / 2.5 * 1) =
                 // 4, which shows DPS 10.00.

@@ -1,5 +1,5 @@
 using System;
-using System.Diagnostics.Contracts;
+using GameShared.Components.Enemy;
 using VikingEngine;
 using VikingEngine.Network.Components;
 
@@ -57,7 +57,7 @@ namespace GameShared.Builders
             // The mask limits collisions to players, so enemy bullets pass through other enemies.
             obj.GetComponent<Physics>().AddTagMask("player");
             obj.GetComponent<Physics>().SetVelocity(velocity);
-            obj.AddComponent(new GameShared.Components.Enemy.EnemyProjectile(lifetime, damage, shooterGuid));            
+            obj.AddComponent(new EnemyProjectile(lifetime, damage, shooterGuid));            
 
             return obj;
         }

@@ -1,5 +1,4 @@
 using GameShared.Components;
-using System.Diagnostics.Contracts;
 using VikingEngine;
 using VikingEngine.Network.Components;
 
@@ -54,7 +53,7 @@ namespace GameShared.Builders
             obj.GetComponent<Physics>().AddTagMask("enemy");
             obj.GetComponent<Physics>().SetVelocity(velocity);
             // The shooter's name goes along so enemy damage can be credited to that player.
-            obj.AddComponent(new GameShared.Components.PlayerProjectile(lifetime, damage, shooterName));
+            obj.AddComponent(new PlayerProjectile(lifetime, damage, shooterName));
 
             return obj;
         }

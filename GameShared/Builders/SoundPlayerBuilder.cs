@@ -15,7 +15,7 @@ namespace GameShared.Builders
             var obj = new GameObject();
 
             obj.AddComponent(Engine.Provider.NewAudioSource());
-            obj.AddComponent(new GameShared.Components.SoundPlayer());
+            obj.AddComponent(new SoundPlayer());
 
             return obj;
         }

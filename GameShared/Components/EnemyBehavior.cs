@@ -24,7 +24,7 @@ namespace GameShared.Components
         private float projectileLifetime;
         private float projectileSpeed;
 		private bool isBoss;
-        private string HPString => Mathf.Ceiling((float)this.HP / (float)this.maxHP * 100).ToString() + "%";
+        private string HPString => Mathf.Ceiling((float)this.HP / this.maxHP * 100).ToString() + "%";
         public int Level => this.level;
         public int Damage => this.damage;
         readonly EnemyZone zone;

@@ -240,7 +240,7 @@ namespace GameShared.Components
         {
             yield return new WaitSeconds(2);
 
-            ServerSendMessage("Welcome to Realm of the Mad Lad (version vSA1.1.1)! Press enter to chat. Try typing /help", MessageType.System);
+            ServerSendMessage($"Welcome to Realm of the Mad Lad (version {SharedGame.GAME_VERSION})! Press enter to chat. Try typing /help", MessageType.System);
         }
 
         public void ServerSendMessage(string msg, MessageType type)

@@ -368,7 +368,7 @@ namespace GameShared.JsonContentLoader
                 }
                 // Tank has no case and keeps scale 1. The product is rounded, so with gold 10 a
                 // fast enemy drops round(12.5) = 12, using banker's rounding.
-                return (int)Math.Round((double)(JsonContent.LevelBalance[level].enemy_gold_drop * typeScale));
+                return (int)Math.Round(JsonContent.LevelBalance[level].enemy_gold_drop * typeScale);
             }
         }
 
@@ -514,7 +514,7 @@ namespace GameShared.JsonContentLoader
             return collection;
         }
 
-        static JObject CsvToKeyedJson(string csv, string seperator = ",")
+        static JObject CsvToKeyedJson(string csv, string separator = ",")
         {
             var json = new JObject();
 
@@ -522,7 +522,7 @@ namespace GameShared.JsonContentLoader
             var lines = csv.Replace("\r", "").Split('\n');
             // The first line gives the field names. A row with more cells than titles throws at
             // the titles index.
-            var titles = lines[0].Split(seperator);
+            var titles = lines[0].Split(separator);
             foreach (string line in lines.Skip(1))
             {
                 if (string.IsNullOrWhiteSpace(line))
@@ -531,7 +531,7 @@ namespace GameShared.JsonContentLoader
                 }
 
                 var lineJson = new JObject();
-                var lineParts = line.Split(seperator);
+                var lineParts = line.Split(separator);
 
                 // Can be a number or a string
                 var id = lineParts[0];
