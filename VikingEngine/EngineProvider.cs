@@ -3,7 +3,7 @@ namespace VikingEngine
     /// <summary>
     /// What the engine needs from a platform: a loop, a screen, input, assets and sound. Run
     /// calls Initialized once, then Update every frame and, on a screen, DrawWorld then DrawUI;
-    /// OnExitting when it stops.
+    /// OnExiting when it stops.
     /// </summary>
     public abstract class EngineProvider
     {
@@ -32,7 +32,7 @@ namespace VikingEngine
 
         protected void Initialized() => Engine.I.Start();
         protected void Update(double seconds) => Engine.I.Update(seconds);
-        protected void OnExitting() => Engine.I.Closing();
+        protected void OnExiting() => Engine.I.Closing();
         protected void DrawWorld() => Engine.I.Game.GetActiveScene()?.DrawWorld(this);
         protected void DrawUI() => Engine.I.Game.GetActiveScene()?.DrawUI(this);
     }

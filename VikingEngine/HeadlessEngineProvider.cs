@@ -59,12 +59,12 @@ namespace VikingEngine
 
         public override object LoadFont(string name)
         {
-            return new Object();
+            return new object();
         }
 
         public override object LoadTexture(string name)
         {
-            return new Object();
+            return new object();
         }
         public override Components.AudioListener NewAudioListener()
         {
@@ -98,7 +98,7 @@ namespace VikingEngine
                     lastUpdate = now;
                 }
             }
-            OnExitting();
+            OnExiting();
             // The process ends here, so code after Run never executes.
             Environment.Exit(0);
         }

@@ -27,7 +27,7 @@ namespace Tests
             {
                 Initialized();
                 for (int i = 0; i < 600 && !exited; i++) { Update(1 / 60.0); Thread.Sleep(1); }
-                OnExitting();
+                OnExiting();
             }
         }
 

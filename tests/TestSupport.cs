@@ -48,7 +48,7 @@ namespace Tests
         public override void ClearScreen(Color color) => Cleared = color;
         public override void DrawText(object font, string text, Vector2 position, Color color, float rotation, Vector2 origin, float size, SpriteRenderer.SpriteEffects effects, float layerDepth) => Texts.Add((text, position, color, layerDepth));
         public override void DrawTexture(object texture, Rectangle destination, Rectangle source, Color color, float rotation, Vector2 pivot, SpriteRenderer.SpriteEffects spriteEffects, float layer) => Textures.Add((texture, destination, color, layer));
-        public override void Exit() { Exited = true; OnExitting(); }
+        public override void Exit() { Exited = true; OnExiting(); }
         public override Vector2 GetFontSize(object font, string text)
         {
             if (font == null) return Vector2.Zero;

@@ -33,7 +33,7 @@ namespace VikingEngine.MonoGame
 
         internal void Start() => Initialized();
         internal void Tick(double seconds) => Update(seconds);
-        internal void Exiting() => OnExitting();
+        internal void Exiting() => OnExiting();
 
         /// <summary>
         /// The world, then the UI over it, each in a batch sorted so that greater depths lie on

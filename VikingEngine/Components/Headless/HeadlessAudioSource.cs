@@ -1,5 +1,3 @@
-using System;
-
 namespace VikingEngine.Components.Headless
 {
 	/// <summary>
@@ -22,19 +20,19 @@ namespace VikingEngine.Components.Headless
 			
 		}
 
-		public override void Pause(Int32 id)
+		public override void Pause(int id)
 		{
 			
 		}
 
-		public override Int32 Play(string name)
+		public override int Play(string name)
 		{
 			
 			// Always returns id 0 because nothing is actually playing.
 			return 0;
 		}
 
-		public override Int32 Play(AudioClip audioClip)
+		public override int Play(AudioClip audioClip)
 		{
 			
 			return 0;
@@ -45,7 +43,7 @@ namespace VikingEngine.Components.Headless
 			
 		}
 
-		public override void Resume(Int32 id)
+		public override void Resume(int id)
 		{
 			
 		}
@@ -55,7 +53,7 @@ namespace VikingEngine.Components.Headless
 			
 		}
 
-		public override void Stop(Int32 id)
+		public override void Stop(int id)
 		{
 			
 		}

@@ -24,7 +24,7 @@ namespace VikingEngine.UI.Elements
 			Bottom_Right
 		}
 
-		public Boolean Enabled { get; set; } = true;
+		public bool Enabled { get; set; } = true;
 
 		public string Name { get; set; } = "unnamed";
 
@@ -51,7 +51,7 @@ namespace VikingEngine.UI.Elements
 
 		private Rectangle CanvasRect { get { return new Rectangle(_canvasPosition, CanvasSize); } }
 
-		public Boolean CheckForClicks { get; set; } = false;
+		public bool CheckForClicks { get; set; } = false;
 
 		private Vector2 _canvasPosition;
 
@@ -101,7 +101,7 @@ namespace VikingEngine.UI.Elements
 		/// FamilyIndex over HighestFamilyIndex, e.g. 3 / 4 = 0.75. The default of 1 avoids dividing
 		/// by zero before a scene assigns values.
 		/// </summary>
-		public float LayerDepth { get { return (float)FamilyIndex / (float)HighestFamilyIndex; } }
+		public float LayerDepth { get { return (float)FamilyIndex / HighestFamilyIndex; } }
 
 		// Hierarchy
 
@@ -197,7 +197,7 @@ namespace VikingEngine.UI.Elements
 			if (!CheckForClicks) return;
 
 			// Requires the mouse to be over the element and also inside the viewport.
-			Boolean curFrameHovered = ScreenRect.Contains(Engine.Input.MousePosition) && Engine.Viewport.Contains(Engine.Input.MousePosition);
+			bool curFrameHovered = ScreenRect.Contains(Engine.Input.MousePosition) && Engine.Viewport.Contains(Engine.Input.MousePosition);
 
 			// Hover
 			if (curFrameHovered)

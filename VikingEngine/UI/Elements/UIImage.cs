@@ -1,5 +1,3 @@
-using VikingEngine.Assets;
-
 namespace VikingEngine.UI.Elements
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using VikingEngine.Assets;
 using System.Text.RegularExpressions;
 using System.Linq;
 using System.Collections.Generic;
@@ -22,7 +21,7 @@ namespace VikingEngine.UI.Elements
 
 		public TextAlign Align { get; set; } = TextAlign.Left;
 
-		private Single TextAlignOffset
+		private float TextAlignOffset
 		{
 			get
 			{
@@ -51,17 +50,17 @@ namespace VikingEngine.UI.Elements
 			get => _fontSize;
 			set { _fontSize = value; CalcWrapSizeColors(); }
 		}
-		private Single FontScale
+		private float FontScale
 		{
 			get
 			{
 				// For example, FontSize 64 with a reference size of 32 gives a scale of 2.
-				return ((int)_fontSize / (float)UISettings.ReferenceFontSize);
+				return _fontSize / (float)UISettings.ReferenceFontSize;
 			}
 		}
 
-		private Single _lineSpacing = 5;
-		public Single LineSpacing
+		private float _lineSpacing = 5;
+		public float LineSpacing
 		{
 			get => _lineSpacing;
 			set { _lineSpacing = value; CalcWrapSizeColors(); }
@@ -117,9 +116,9 @@ namespace VikingEngine.UI.Elements
 		public Vector2 DropShadowOffset { get; set; } = Vector2.Zero;
 		public Color DropShadowColor { get; set; } = VikingEngine.Color.Transparent;
 
-		private Single _wrapWidth = 0;
+		private float _wrapWidth = 0;
 
-		public Single WrapWidth 
+		public float WrapWidth 
 		{ 
 			get => _wrapWidth;
 			set { _wrapWidth = value; CalcWrapSizeColors(); }
@@ -209,7 +208,7 @@ namespace VikingEngine.UI.Elements
 
 		private void CalcWrapSizeColors()
 		{
-			Single maxWidth = WrapWidth > 0 ? WrapWidth : Single.MaxValue;
+			float maxWidth = WrapWidth > 0 ? WrapWidth : float.MaxValue;
 
 			// The current Color is added as a leading tag, so the split always produces [prefix,
 			// hex, text, hex, text...]. That is why the loop starts at 1 and steps by 2.
@@ -253,7 +252,7 @@ namespace VikingEngine.UI.Elements
 
 							for (int i2 = 1; i2 <= remainingWord.Length; i2++)
 							{
-								String subWord = remainingWord.Substring(0, i2);
+								string subWord = remainingWord.Substring(0, i2);
 								if (MeasureTextCanvasSize(line.WithWord(subWord)).X > maxWidth)
 								{
 									// At least one character is always taken, so a single glyph
@@ -300,7 +299,7 @@ namespace VikingEngine.UI.Elements
 
 			// When wrapping, the width is never less than WrapWidth, so alignment uses the full
 			// wrap box.
-			if (WrapWidth > 0) CanvasSize = new Vector2(Mathf.Max(new float[] { outSize.X, WrapWidth }), outSize.Y);
+			if (WrapWidth > 0) CanvasSize = new Vector2(Mathf.Max(outSize.X, WrapWidth), outSize.Y);
 			else CanvasSize = outSize;
 		}
 
@@ -317,10 +316,10 @@ namespace VikingEngine.UI.Elements
 			base.Draw(provider);
 		}
 
-		private void DrawText(EngineProvider provider, Vector2 screenPos, Color defaultColor, Boolean useColorTags, float layerdepth)
+		private void DrawText(EngineProvider provider, Vector2 screenPos, Color defaultColor, bool useColorTags, float layerdepth)
 		{
-			Single x = screenPos.X;
-			Single y = screenPos.Y;
+			float x = screenPos.X;
+			float y = screenPos.Y;
 			foreach (ColoredTextLine line in renderText.Lines)
 			{
 				Vector2 wholeLineLength = MeasureTextScreenSize(line.Text);
