@@ -36,7 +36,7 @@ namespace JsonHelper
                 // properties are ignored.
                 return json.ToObject<T>();
             }
-            catch (Exception _)
+            catch (Exception)
             {
                 // A type mismatch anywhere, even deep inside a nested member, fails the whole
                 // read; partial results are not returned.
@@ -97,7 +97,7 @@ namespace JsonHelper
                 // and ends in the catch with success false.
                 return Convert.ChangeType(obj, target);
             }
-            catch (Exception _)
+            catch (Exception)
             {
                 // Every exception collapses into the flag, whether it is an overflow, a bad format
                 // or an invalid cast; the exception itself is dropped.

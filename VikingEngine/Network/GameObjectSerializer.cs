@@ -71,10 +71,10 @@ namespace VikingEngine.Network
 
             foreach (KeyValuePair<string, JObject> component in components)
             {
-                (bool success2, string type, JObject data) =
+                (bool componentSuccess, string type, JObject data) =
                     JsonHelper.Json.Unmake<string, JObject>(component.Value, "type", "data");
 
-                if (!success2) continue;
+                if (!componentSuccess) continue;
 
                 NetworkComponent networkComp = null;
                 if (!networkComponents.ContainsKey(component.Key))

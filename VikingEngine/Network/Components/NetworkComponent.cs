@@ -129,8 +129,7 @@ namespace VikingEngine.Network.Components
 		/// </summary>
 		internal void DeserializeComponent(JObject json)
 		{
-			var unmake = JsonHelper.Json.Unmake<Guid, Guid, bool, JObject>(json, "id", "owner", "enabled", "data");
-			var (success, id, owner, enabled, data) = unmake;
+			var (success, id, owner, enabled, data) = JsonHelper.Json.Unmake<Guid, Guid, bool, JObject>(json, "id", "owner", "enabled", "data");
 			if (success)
 			{
 				_id = id;

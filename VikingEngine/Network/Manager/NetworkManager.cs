@@ -114,11 +114,11 @@ namespace VikingEngine.Network.Manager
         }
         private void RpcFunc(JObject data, IPEndPoint endpoint, Guid sender)
         {
-            (bool success, Guid componentId, string function, JObject data2) = JsonHelper.Json.Unmake<Guid, string, JObject>(data, "component_id", "f", "data");
+            (bool success, Guid componentId, string function, JObject rpcData) = JsonHelper.Json.Unmake<Guid, string, JObject>(data, "component_id", "f", "data");
             if (success)
             {
                 NetworkComponent comp = FindNetworkComponent(componentId);
-                if (comp != null && comp.GameObject.Scene != null) FindNetworkComponent(componentId)?.RpcReceive(function, data2, GetConnection(sender));
+                if (comp != null && comp.GameObject.Scene != null) comp.RpcReceive(function, rpcData, GetConnection(sender));
             }
         }
     }

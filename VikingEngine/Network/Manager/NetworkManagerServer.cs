@@ -81,11 +81,9 @@ namespace VikingEngine.Network.Manager
 
         private void Login(JObject data, IPEndPoint endpoint, Guid sender)
         {
-            var unmake = JsonHelper.Json.Unmake<Guid>(data, "client_id");
-            var (success, clientId) = unmake;
+            var (success, clientId) = JsonHelper.Json.Unmake<Guid>(data, "client_id");
             if (success)
             {
-                sender = clientId;
                 var conn = new Connection(clientId, endpoint);
                 // A repeated login, whose answer was lost, gets a new connection and a new answer.
                 idConnections[clientId] = conn;
